@@ -87,7 +87,7 @@ namespace MusicExtractor
                 {
                     if (_myTimerReserve.IsEveryday)
                     {
-                        _myHistory.StopTime = lastTime.Date + _myTimerReserve.StopTime;
+                        _myHistory.StopTime = lastTime.Date + _myTimerReserve.StopTime + new TimeSpan(_myTimerReserve.StopTime <= _myTimerReserve.StartTime ? 1 : 0, 0, 0, 0);
                         if (_myHistory.StopTime <= lastTime)
                         {
                             _myHistory.StopTime += new TimeSpan(1, 0, 0, 0);
@@ -152,7 +152,7 @@ namespace MusicExtractor
                         {
                             if (mInclude[i])
                             {
-                                mStop[i] = lastTime.Date + _myTimerReserve.StopTime + new TimeSpan(i, 0, 0, 0);
+                                mStop[i] = lastTime.Date + _myTimerReserve.StopTime + new TimeSpan(i + (_myTimerReserve.StopTime <= _myTimerReserve.StartTime ? 1 : 0), 0, 0, 0);
                                 if (mStop[i] <= lastTime)
                                 {
                                     mStop[i] += new TimeSpan(7, 0, 0, 0);

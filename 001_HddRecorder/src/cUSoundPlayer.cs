@@ -1,6 +1,7 @@
 using DirectShowLib;
 using System;
 using System.Runtime.InteropServices;
+using MusicExtractor.Unmanaged.ComHelpers;
 using System.Windows.Forms;
 using System.Threading;
 
@@ -165,17 +166,17 @@ namespace MusicExtractor
             
             if (m_mediaControl != null)
             {
-                Marshal.ReleaseComObject(m_mediaControl);
+                ComInterfaceWrapper.ReleaseComObject(m_mediaControl);
                 m_mediaControl = null;
             }
             if (m_mediaSeeking != null)
             {
-                Marshal.ReleaseComObject(m_mediaSeeking);
+                ComInterfaceWrapper.ReleaseComObject(m_mediaSeeking);
                 m_mediaSeeking = null;
             }
             if (m_mediaEvent != null)
             {
-                Marshal.ReleaseComObject(m_mediaEvent);
+                ComInterfaceWrapper.ReleaseComObject(m_mediaEvent);
                 m_mediaEvent = null;
             }
         }

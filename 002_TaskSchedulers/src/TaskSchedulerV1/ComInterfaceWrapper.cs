@@ -39,6 +39,19 @@ namespace MusicExtractor.Unmanaged.ComHelpers
 
 
 		// メソッド
+		/// <summary>
+		/// 指定されたオブジェクトが COM オブジェクトのときだけ、その参照カウントを減らします。
+		/// マネージ オブジェクトと null には何もしません。
+		/// </summary>
+		/// <param name="comObj">解放するオブジェクト</param>
+		/// <returns>参照カウントの新しい値。COM オブジェクトでないときは 0</returns>
+		public static int ReleaseComObject(object comObj)
+		{
+			if (comObj != null && Marshal.IsComObject(comObj))
+				return Marshal.ReleaseComObject(comObj);
+			return 0;
+		}
+
 
 
 		/// <summary>
@@ -89,7 +102,7 @@ namespace MusicExtractor.Unmanaged.ComHelpers
 			{
 				if (this.handle.Target != null)
 				{
-					Marshal.ReleaseComObject(this.handle.Target);
+					ReleaseComObject(this.handle.Target);
 				}
 				if (disposing)
 				{

@@ -302,7 +302,7 @@ namespace MusicExtractor.TaskSchedulers
 			finally
 			{
 				if (createdTrigger != null)
-					Marshal.ReleaseComObject(createdTrigger);
+					ReleaseComObject(createdTrigger);
 			}
 			return idxNumber;
 		}
@@ -344,7 +344,7 @@ namespace MusicExtractor.TaskSchedulers
 			finally
 			{
 				if (Trigger != null)
-					Marshal.ReleaseComObject(Trigger);
+					ReleaseComObject(Trigger);
 			}
 		}
 
@@ -375,7 +375,7 @@ namespace MusicExtractor.TaskSchedulers
 			finally
 			{
 				if (getBefore != null)
-					Marshal.ReleaseComObject(getBefore);
+					ReleaseComObject(getBefore);
 			}
 		}
 

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using MusicExtractor.Unmanaged.ComHelpers;
 using System.Timers;
 using System.Windows.Forms;
 using DirectShowLib;
@@ -185,22 +186,22 @@ namespace MusicExtractor
 			base.ReleaseAllReference();
 			if (m_mediaControl != null)
 			{
-				Marshal.ReleaseComObject(m_mediaControl);
+				ComInterfaceWrapper.ReleaseComObject(m_mediaControl);
 				m_mediaControl = null;
 			}
 			if (m_mediaSeeking != null)
 			{
-				Marshal.ReleaseComObject(m_mediaSeeking);
+				ComInterfaceWrapper.ReleaseComObject(m_mediaSeeking);
 				m_mediaSeeking = null;
 			}
 			if (m_mediaFilter != null)
 			{
-				Marshal.ReleaseComObject(m_mediaFilter);
+				ComInterfaceWrapper.ReleaseComObject(m_mediaFilter);
 				m_mediaFilter = null;
 			}
 			if (m_mediaEvent != null)
 			{
-				Marshal.ReleaseComObject(m_mediaEvent);
+				ComInterfaceWrapper.ReleaseComObject(m_mediaEvent);
 				m_mediaEvent = null;
 			}
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using MusicExtractor.Unmanaged.ComHelpers;
 using System.Windows.Forms;
 using System.Timers;
 using DirectShowLib;
@@ -268,7 +269,7 @@ namespace MusicExtractor
 				hr = basicAudio.put_Volume(m_volume);
 				DsError.ThrowExceptionForHR(hr);
 			}
-			Marshal.ReleaseComObject(filter);
+			ComInterfaceWrapper.ReleaseComObject(filter);
 		}
 
 		private void StopRenderFilter()
@@ -285,7 +286,7 @@ namespace MusicExtractor
 			DsError.ThrowExceptionForHR(hr);
 			hr = basicAudio.put_Volume(-10000);
 			DsError.ThrowExceptionForHR(hr);
-			Marshal.ReleaseComObject(filter);
+			ComInterfaceWrapper.ReleaseComObject(filter);
 		}
 
 		private void StopGraph()
@@ -386,7 +387,7 @@ namespace MusicExtractor
 			base.ReleaseAllReference();
 			if (m_mediaControl != null)
 			{
-				Marshal.ReleaseComObject(m_mediaControl);
+				ComInterfaceWrapper.ReleaseComObject(m_mediaControl);
 				m_mediaControl = null;
 			}
 		}

@@ -29,7 +29,7 @@ namespace MusicExtractor
 
 		void ITimeScheduler.WriteSchedules()
 		{
-			TaskScheduler TS = new TaskScheduler();
+			TaskSchedulers.TaskScheduler TS = new TaskSchedulers.TaskScheduler();
 
 			string[] TaskNames = TS.GetTaskNames();
 

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using MusicExtractor.Unmanaged;
+using ComHelpers = MusicExtractor.Unmanaged.ComHelpers;
 
 namespace MusicExtractor.TaskSchedulers.Interop
 {

@@ -6,6 +6,7 @@ using DirectShowLib;
 using DirectShowLib.DMO;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
+using MusicExtractor.Unmanaged.ComHelpers;
 
 using System.Runtime.InteropServices.ComTypes;
 
@@ -168,27 +169,27 @@ namespace MusicExtractor
         {
             if (_filterGraph != null)
             {
-                Marshal.ReleaseComObject(_filterGraph);
+                ComInterfaceWrapper.ReleaseComObject(_filterGraph);
                 _filterGraph = null;
             }
             if (_sampleGrabber != null)
             {
-                Marshal.ReleaseComObject(_sampleGrabber);
+                ComInterfaceWrapper.ReleaseComObject(_sampleGrabber);
                 _sampleGrabber = null;
             }
             if (_captureFilter != null)
             {
-                Marshal.ReleaseComObject(_captureFilter);
+                ComInterfaceWrapper.ReleaseComObject(_captureFilter);
                 _captureFilter = null;
             }
             if (_infTeeFilter != null)
             {
-                Marshal.ReleaseComObject(_infTeeFilter);
+                ComInterfaceWrapper.ReleaseComObject(_infTeeFilter);
                 _infTeeFilter = null;
             }
             if (_dmoWrapperFilter != null)
             {
-                Marshal.ReleaseComObject(_dmoWrapperFilter);
+                ComInterfaceWrapper.ReleaseComObject(_dmoWrapperFilter);
                 _dmoWrapperFilter = null;
             }
         }
@@ -204,7 +205,7 @@ namespace MusicExtractor
 
             int hr = _filterGraph.RenderFile(filePath, null);
 
-            Marshal.ReleaseComObject(_filterGraph);
+            ComInterfaceWrapper.ReleaseComObject(_filterGraph);
 
             return ( hr == 0 );
         }
@@ -231,7 +232,7 @@ namespace MusicExtractor
                 Int64 duration = 0;
                 _mediaSeeking.GetDuration(out duration);
 
-                Marshal.ReleaseComObject(_filterGraph);
+                ComInterfaceWrapper.ReleaseComObject(_filterGraph);
 
                 return (int)(duration / 1000000);
             }
@@ -287,7 +288,7 @@ namespace MusicExtractor
                 long stopPos = 0;
                 _mediaSeeking.GetPositions(out current, out stopPos);
 
-                Marshal.ReleaseComObject(_filterGraph);
+                ComInterfaceWrapper.ReleaseComObject(_filterGraph);
 
                 return ( filedulation != stopPos );
             }
@@ -340,11 +341,11 @@ namespace MusicExtractor
                         disconnectedList.Add(filterInfo.achName, filterInfo.achName);
                     }
 
-                    Marshal.ReleaseComObject(filters[0]);
-                    Marshal.ReleaseComObject(filterInfo.pGraph);
+                    ComInterfaceWrapper.ReleaseComObject(filters[0]);
+                    ComInterfaceWrapper.ReleaseComObject(filterInfo.pGraph);
                 }
             }
-            Marshal.ReleaseComObject(enumFilters);
+            ComInterfaceWrapper.ReleaseComObject(enumFilters);
 
             // audio rendererから逆検索
             string renderName = k_defaultRenderFilterName;
@@ -387,27 +388,27 @@ namespace MusicExtractor
                         // ソースファイル名のフィルタに到達したら逆検索を終了
                         if (renderName == filePath)
                         {
-                            Marshal.ReleaseComObject(pinInfo.filter);
-                            Marshal.ReleaseComObject(filterInfo.pGraph);
-                            Marshal.ReleaseComObject(inPin);
-                            Marshal.ReleaseComObject(outPin);
-                            Marshal.ReleaseComObject(baseFilter);
+                            ComInterfaceWrapper.ReleaseComObject(pinInfo.filter);
+                            ComInterfaceWrapper.ReleaseComObject(filterInfo.pGraph);
+                            ComInterfaceWrapper.ReleaseComObject(inPin);
+                            ComInterfaceWrapper.ReleaseComObject(outPin);
+                            ComInterfaceWrapper.ReleaseComObject(baseFilter);
                             reachedSource = true;
                             break;
                         }
 
-                        Marshal.ReleaseComObject(pinInfo.filter);
-                        Marshal.ReleaseComObject(filterInfo.pGraph);
+                        ComInterfaceWrapper.ReleaseComObject(pinInfo.filter);
+                        ComInterfaceWrapper.ReleaseComObject(filterInfo.pGraph);
                     }
 
-                    Marshal.ReleaseComObject(inPin);
-                    Marshal.ReleaseComObject(outPin);
+                    ComInterfaceWrapper.ReleaseComObject(inPin);
+                    ComInterfaceWrapper.ReleaseComObject(outPin);
                 }
                 if (reachedSource)
                 {
                     break;
                 }
-                Marshal.ReleaseComObject(baseFilter);
+                ComInterfaceWrapper.ReleaseComObject(baseFilter);
             }
 
             // 見つかったフィルタをdisconnectedListから除去
@@ -425,7 +426,7 @@ namespace MusicExtractor
                 DsError.ThrowExceptionForHR(hr);
 
                 _filterGraph.RemoveFilter(baseFilter);
-                Marshal.ReleaseComObject(baseFilter);
+                ComInterfaceWrapper.ReleaseComObject(baseFilter);
             }
 
             // （ffdshow_raw） と（コンバータ） と（Reclock） と （DC-Bass Source）の切り離し対策
@@ -473,8 +474,8 @@ namespace MusicExtractor
                         _waveFormat = new WaveFormatEx();
                         Marshal.PtrToStructure(mediaType.formatPtr, _waveFormat);
 
-                        Marshal.ReleaseComObject(inPin);
-                        Marshal.ReleaseComObject(baseFilter);
+                        ComInterfaceWrapper.ReleaseComObject(inPin);
+                        ComInterfaceWrapper.ReleaseComObject(baseFilter);
                     }
                 }
             }
@@ -553,11 +554,11 @@ namespace MusicExtractor
                 hr = _filterGraph.ConnectDirect(parentPin, inputPin, mediaType);
                 DsError.ThrowExceptionForHR(hr);
 
-                Marshal.ReleaseComObject(parentPin);
+                ComInterfaceWrapper.ReleaseComObject(parentPin);
             }
 
-            Marshal.ReleaseComObject(inputPin);
-            Marshal.ReleaseComObject(baseFilter);
+            ComInterfaceWrapper.ReleaseComObject(inputPin);
+            ComInterfaceWrapper.ReleaseComObject(baseFilter);
         }
 
         /// <summary>
@@ -624,7 +625,7 @@ namespace MusicExtractor
 
             _filterGraph.Render(inPin);
 
-            Marshal.ReleaseComObject(inPin);
+            ComInterfaceWrapper.ReleaseComObject(inPin);
 
             IBaseFilter baseFilter = null;
             // フィルタグラフ中の指定名フィルタの参照を取得
@@ -642,7 +643,7 @@ namespace MusicExtractor
             _waveFormat = new WaveFormatEx();
             Marshal.PtrToStructure(renderMediaType.formatPtr, _waveFormat);
 
-            Marshal.ReleaseComObject(renderInPin);
+            ComInterfaceWrapper.ReleaseComObject(renderInPin);
         }
 
         /// <summary>
@@ -728,8 +729,8 @@ namespace MusicExtractor
             hr = _filterGraph.RemoveFilter(baseFilter);
             DsError.ThrowExceptionForHR(hr);
 
-            Marshal.ReleaseComObject(inputPin);
-            Marshal.ReleaseComObject(baseFilter);
+            ComInterfaceWrapper.ReleaseComObject(inputPin);
+            ComInterfaceWrapper.ReleaseComObject(baseFilter);
 
             // nullrendererを作成し、グラフに登録します。
             baseFilter = new NullRenderer() as IBaseFilter;
@@ -742,9 +743,9 @@ namespace MusicExtractor
             DsError.ThrowExceptionForHR(hr);
 
             // pinとフィルタの参照を解放して終了です。
-            Marshal.ReleaseComObject(parentPin);
-            Marshal.ReleaseComObject(inputPin);
-            Marshal.ReleaseComObject(baseFilter);
+            ComInterfaceWrapper.ReleaseComObject(parentPin);
+            ComInterfaceWrapper.ReleaseComObject(inputPin);
+            ComInterfaceWrapper.ReleaseComObject(baseFilter);
         }
 
         /// <summary>
@@ -770,8 +771,8 @@ namespace MusicExtractor
                 {
                     break;
                 }
-                Marshal.ReleaseComObject(checkPin);
-                Marshal.ReleaseComObject(lastPin);
+                ComInterfaceWrapper.ReleaseComObject(checkPin);
+                ComInterfaceWrapper.ReleaseComObject(lastPin);
             }
 
             for (int index = 0; index < codec.Filters.Count; index++)
@@ -812,10 +813,10 @@ namespace MusicExtractor
                     }
                 }
 
-                Marshal.ReleaseComObject(lastPin);
+                ComInterfaceWrapper.ReleaseComObject(lastPin);
                 lastPin = DsFindPin.ByDirection(baseFilter, PinDirection.Output, 0);
 
-                Marshal.ReleaseComObject(baseFilter);
+                ComInterfaceWrapper.ReleaseComObject(baseFilter);
             }
         }
 
@@ -848,9 +849,9 @@ namespace MusicExtractor
                     {
                         break;
                     }
-                    Marshal.ReleaseComObject(filters[0]);
+                    ComInterfaceWrapper.ReleaseComObject(filters[0]);
                 }
-                Marshal.ReleaseComObject(enumFilters);
+                ComInterfaceWrapper.ReleaseComObject(enumFilters);
             }
 
             // 書き込みメディアタイプを定義するものだが。
@@ -864,8 +865,8 @@ namespace MusicExtractor
             hr = fileSinkFilter.SetFileName(fileName, mediaType);
             DsError.ThrowExceptionForHR(hr);
 
-            Marshal.ReleaseComObject(filters[0]);
-            Marshal.ReleaseComObject(fileSinkFilter);
+            ComInterfaceWrapper.ReleaseComObject(filters[0]);
+            ComInterfaceWrapper.ReleaseComObject(fileSinkFilter);
         }
 
         /// <summary>
@@ -924,10 +925,10 @@ namespace MusicExtractor
                             mixer.put_Loudness(setInput.Loudness);
                         }
 
-                        Marshal.ReleaseComObject(mixer);
+                        ComInterfaceWrapper.ReleaseComObject(mixer);
                     }
 
-                    Marshal.ReleaseComObject(inPin);
+                    ComInterfaceWrapper.ReleaseComObject(inPin);
                 }
 
                 mixer = _captureFilter as IAMAudioInputMixer;
@@ -1019,10 +1020,10 @@ namespace MusicExtractor
             DsError.ThrowExceptionForHR(hr);
 
 
-            Marshal.ReleaseComObject(renderInPin);
-            Marshal.ReleaseComObject(inPin);
-            Marshal.ReleaseComObject(inSomeFilterPin);
-            Marshal.ReleaseComObject(outSomeFilterPin);
+            ComInterfaceWrapper.ReleaseComObject(renderInPin);
+            ComInterfaceWrapper.ReleaseComObject(inPin);
+            ComInterfaceWrapper.ReleaseComObject(inSomeFilterPin);
+            ComInterfaceWrapper.ReleaseComObject(outSomeFilterPin);
         }
 
         /// <summary>
@@ -1052,9 +1053,9 @@ namespace MusicExtractor
                 {
                     count++;
                 }
-                Marshal.ReleaseComObject(_pins[0]);
+                ComInterfaceWrapper.ReleaseComObject(_pins[0]);
             }
-            Marshal.ReleaseComObject(enumPins);
+            ComInterfaceWrapper.ReleaseComObject(enumPins);
 
             return count;
         }
@@ -1188,7 +1189,7 @@ namespace MusicExtractor
                     }
                     if (baseFilter != null)
                     {
-                        Marshal.ReleaseComObject(baseFilter);
+                        ComInterfaceWrapper.ReleaseComObject(baseFilter);
                         baseFilter = null;
                     }
                 }
@@ -1260,7 +1261,7 @@ namespace MusicExtractor
 
                     elements.Add(element.Name, element);
                 }
-                Marshal.ReleaseComObject(pin);
+                ComInterfaceWrapper.ReleaseComObject(pin);
             }
             return elements;
         }
@@ -1330,7 +1331,7 @@ namespace MusicExtractor
                         }
                     }
                 }
-                Marshal.ReleaseComObject(pin);
+                ComInterfaceWrapper.ReleaseComObject(pin);
             }
 
             return elements;
@@ -1394,7 +1395,7 @@ namespace MusicExtractor
                                     break;
                                 }
 
-                                Marshal.ReleaseComObject(baseFilter);
+                                ComInterfaceWrapper.ReleaseComObject(baseFilter);
                             }
                             if (!allFiltersAvailable)
                             {
@@ -1418,7 +1419,7 @@ namespace MusicExtractor
                                             element.CodecQuality = writer.ToArray();
                                         }
                                     }
-                                    Marshal.ReleaseComObject(baseFilter);
+                                    ComInterfaceWrapper.ReleaseComObject(baseFilter);
                                 }
                             }
 
@@ -1468,7 +1469,7 @@ namespace MusicExtractor
             IDMOWrapperFilter tryGainFilter = new DMOWrapperFilter() as IDMOWrapperFilter;
             int hr = tryGainFilter.Init(new Guid(k_musicExtractorGainEffect),
                                                 DMOCategory.AudioEffect);
-            Marshal.ReleaseComObject(tryGainFilter);
+            ComInterfaceWrapper.ReleaseComObject(tryGainFilter);
 
             return ( hr == 0 );
         }
@@ -1527,7 +1528,7 @@ namespace MusicExtractor
                             }
                         }
 
-                        Marshal.ReleaseComObject(poutpininfo.filter);
+                        ComInterfaceWrapper.ReleaseComObject(poutpininfo.filter);
 
                         IEnumMediaTypes enumMediaTypes = null;
                         hr = outPin.EnumMediaTypes(out enumMediaTypes);
@@ -1545,17 +1546,17 @@ namespace MusicExtractor
                             {
                                 inPin.QueryPinInfo(out poutpininfo);
 
-                                Marshal.ReleaseComObject(poutpininfo.filter);
-                                Marshal.ReleaseComObject(inPin);
+                                ComInterfaceWrapper.ReleaseComObject(poutpininfo.filter);
+                                ComInterfaceWrapper.ReleaseComObject(inPin);
                             }
                         }
-                        Marshal.ReleaseComObject(enumMediaTypes);
-                        Marshal.ReleaseComObject(outPin);
+                        ComInterfaceWrapper.ReleaseComObject(enumMediaTypes);
+                        ComInterfaceWrapper.ReleaseComObject(outPin);
                     }
-                    Marshal.ReleaseComObject(arrayFilters[0]);
-                    Marshal.ReleaseComObject(pInfo.pGraph);
+                    ComInterfaceWrapper.ReleaseComObject(arrayFilters[0]);
+                    ComInterfaceWrapper.ReleaseComObject(pInfo.pGraph);
                 }
-                Marshal.ReleaseComObject(enumFilters);
+                ComInterfaceWrapper.ReleaseComObject(enumFilters);
             }
         }
 
@@ -1574,7 +1575,7 @@ namespace MusicExtractor
             int hr = LoadGraphFile(filterGraph, filePath);
             if (hr != 0)
             {
-                Marshal.ReleaseComObject(filterGraph);
+                ComInterfaceWrapper.ReleaseComObject(filterGraph);
                 return hr;
             }
 
@@ -1588,7 +1589,7 @@ namespace MusicExtractor
                 if (hr == 0)
                 {
                     checkCaptureFilterName = dev.Name;
-                    Marshal.ReleaseComObject(captureFilter);
+                    ComInterfaceWrapper.ReleaseComObject(captureFilter);
                     break;
                 }
             }
@@ -1618,7 +1619,7 @@ namespace MusicExtractor
                     hr = ifsFilter.GetCurFile(out fileName, mediaType);
                     DsError.ThrowExceptionForHR(hr);
                     extention = System.IO.Path.GetExtension(fileName);
-                    Marshal.ReleaseComObject(baseFilter);
+                    ComInterfaceWrapper.ReleaseComObject(baseFilter);
                     break;
                 }
 
@@ -1642,11 +1643,11 @@ namespace MusicExtractor
                         setting.Category = FindFilterCategory(filterInfo.achName);
                         if (setting.Category == Guid.Empty)
                         {
-                            Marshal.ReleaseComObject(pinInfo.filter);
-                            Marshal.ReleaseComObject(filterInfo.pGraph);
-                            Marshal.ReleaseComObject(tempPin);
-                            Marshal.ReleaseComObject(outPin);
-                            Marshal.ReleaseComObject(baseFilter);
+                            ComInterfaceWrapper.ReleaseComObject(pinInfo.filter);
+                            ComInterfaceWrapper.ReleaseComObject(filterInfo.pGraph);
+                            ComInterfaceWrapper.ReleaseComObject(tempPin);
+                            ComInterfaceWrapper.ReleaseComObject(outPin);
+                            ComInterfaceWrapper.ReleaseComObject(baseFilter);
 
                             return -1;
                         }
@@ -1667,16 +1668,16 @@ namespace MusicExtractor
                         filterList.Add(setting);
                         firstName = filterInfo.achName;
 
-                        Marshal.ReleaseComObject(pinInfo.filter);
-                        Marshal.ReleaseComObject(filterInfo.pGraph);
-                        Marshal.ReleaseComObject(tempPin);
-                        Marshal.ReleaseComObject(outPin);
+                        ComInterfaceWrapper.ReleaseComObject(pinInfo.filter);
+                        ComInterfaceWrapper.ReleaseComObject(filterInfo.pGraph);
+                        ComInterfaceWrapper.ReleaseComObject(tempPin);
+                        ComInterfaceWrapper.ReleaseComObject(outPin);
                         break;
                     }
-                    Marshal.ReleaseComObject(tempPin);
-                    Marshal.ReleaseComObject(outPin);
+                    ComInterfaceWrapper.ReleaseComObject(tempPin);
+                    ComInterfaceWrapper.ReleaseComObject(outPin);
                 }
-                Marshal.ReleaseComObject(baseFilter);
+                ComInterfaceWrapper.ReleaseComObject(baseFilter);
             }
 
             // コーデック設定をファイルに書き込む
@@ -1762,13 +1763,13 @@ namespace MusicExtractor
 
                     if (stream != null)
                     {
-                        Marshal.ReleaseComObject(stream);
+                        ComInterfaceWrapper.ReleaseComObject(stream);
                         stream = null;
                     }
 
                     if (storage != null)
                     {
-                        Marshal.ReleaseComObject(storage);
+                        ComInterfaceWrapper.ReleaseComObject(storage);
                         storage = null;
                     }
                 }
@@ -1863,16 +1864,16 @@ namespace MusicExtractor
                         ISpecifyPropertyPages specifyPropertyPages = baseFilter as ISpecifyPropertyPages;
                         if (specifyPropertyPages != null)
                         {
-                            Marshal.ReleaseComObject(baseFilter);
+                            ComInterfaceWrapper.ReleaseComObject(baseFilter);
                             return true;
                         }
                         IAMVfwCompressDialogs compressDialogs = baseFilter as IAMVfwCompressDialogs;
                         if (compressDialogs != null)
                         {
-                            Marshal.ReleaseComObject(baseFilter);
+                            ComInterfaceWrapper.ReleaseComObject(baseFilter);
                             return true;
                         }
-                        Marshal.ReleaseComObject(baseFilter);
+                        ComInterfaceWrapper.ReleaseComObject(baseFilter);
                     }
                 }
             }
@@ -1927,7 +1928,7 @@ namespace MusicExtractor
                             {
                                 cUCodecStream setting = new cUCodecStream();
                                 stream.Save(setting, false);
-                                Marshal.ReleaseComObject(baseFilter);
+                                ComInterfaceWrapper.ReleaseComObject(baseFilter);
                                 return setting.ToArray();
                             }
                         }
@@ -1942,7 +1943,7 @@ namespace MusicExtractor
                         }
                     }
 
-                    Marshal.ReleaseComObject(baseFilter);
+                    ComInterfaceWrapper.ReleaseComObject(baseFilter);
                 }
             }
 
