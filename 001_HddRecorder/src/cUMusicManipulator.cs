@@ -493,7 +493,7 @@ namespace MusicExtractor {
             if (startIndex > stopIndex) {
                 int[] range = new int[2];
                 range[0] = startIndex;
-                range[1] = stopIndex;
+                range[1] = _peakData.Length - 1;
                 rangeList.Add(range);
             }
 
