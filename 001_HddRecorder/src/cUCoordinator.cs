@@ -225,7 +225,9 @@ namespace MusicExtractor
             {
                 string recordFile = System.IO.Path.Combine(folderPath, fileName);
 
+                _myRecorder.Device.Copy(_myDevice);
                 _myRecorder.StartRecord(recordFile, _myCodec);
+                _myRecorder.SetInputPinValue(_myDevice, false);
                 _active = true;
 
                 string attributePath = cUPathUtility.GetAttributeFilePath(recordFile);

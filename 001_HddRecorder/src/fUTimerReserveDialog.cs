@@ -190,8 +190,8 @@ namespace MusicExtractor
 			this.ctlStartTimePicker.SetBounds(110, 158, 100, 20);
 			this.ctlStartTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Time;
 			this.ctlStartTimePicker.ShowUpDown = true;
-			AddLabel("終了時刻", 230, 160);
-			this.ctlStopTimePicker.SetBounds(310, 158, 100, 20);
+			AddLabel("終了時刻", 225, 160);
+			this.ctlStopTimePicker.SetBounds(320, 158, 100, 20);
 			this.ctlStopTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Time;
 			this.ctlStopTimePicker.ShowUpDown = true;
 			this.ctlDefaultFolderCheckBox.SetBounds(12, 190, 200, 20);

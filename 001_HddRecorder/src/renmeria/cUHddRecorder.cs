@@ -324,6 +324,7 @@ namespace MusicExtractor
 					item.MyDevice = device;
 					item.MyCodec = codec;
 					fileName = cUPathUtility.CreateUniqueFileName(_defaultRecordFolder, _defaultFileName, codec.Extension);
+					item.MyHistory.StartTime = DateTime.Now;
 					item.SetDelay(delay);
 					item.StartRecord(_defaultRecordFolder, fileName);
 					_recordHistories.Insert(0, item.MyHistory);

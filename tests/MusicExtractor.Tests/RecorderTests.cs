@@ -1,0 +1,148 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MusicExtractor.Tests
+{
+	/// <summary>
+	/// 録音の仕事（デバイスの検出、レベル、録音、予約録音）を cUHddRecorder から
+	/// </summary>
+	public class RecorderTests : IDisposable
+	{
+		private const int k_rate = 8000;
+		private readonly string m_devices = WaveFiles.NewFolder();
+		private readonly string m_records = WaveFiles.NewFolder();
+		private readonly cUHddRecorder m_recorder;
+
+		public RecorderTests()
+		{
+			// 3秒の -6dB の音（ステレオ）と、無音のモノラル
+			WaveFiles.Tone(Path.Combine(m_devices, "Radio.wav"), k_rate, 2, 3, 0.5);
+			WaveFiles.Tone(Path.Combine(m_devices, "Silent.wav"), 11025, 1, 1, 0);
+			WaveFiles.Tone(Path.Combine(m_devices, "Tuner.wav"), k_rate, 2, 3, 0.5);
+			Environment.SetEnvironmentVariable("STUB_AUDIO_DEVICES", m_devices);
+			m_recorder = new cUHddRecorder();
+			m_recorder.DefaultRecordFolder = m_records;
+		}
+
+		public void Dispose()
+		{
+			m_recorder.StopRecordUser(null);
+			m_recorder.MonitorName = string.Empty;
+			m_recorder.Dispose();
+			Environment.SetEnvironmentVariable("STUB_AUDIO_DEVICES", null);
+		}
+
+		private static void Pump(double seconds, Func<bool> done = null)
+		{
+			DateTime end = DateTime.Now.AddSeconds(seconds);
+			while (DateTime.Now < end && (done == null || !done()))
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(10);
+			}
+		}
+
+		private short[] Recorded(cUHistoryItem item)
+		{
+			return WaveFiles.Samples(WaveFiles.Chunk(Path.Combine(item.FolderName, item.FileName), "00wb", "movi"));
+		}
+
+		[Fact]
+		public void DevicesTheirPinsQualitiesAndCodecsAreDetected()
+		{
+			Assert.Equal(new[] { "Radio", "Silent", "Tuner" }, m_recorder.DetectableDevices.Keys);
+			cUDevice radio = m_recorder.DetectableDevices["Radio"];
+			Assert.Equal(new[] { "Line In", "Microphone" }, radio.InputPins.Keys);
+			Assert.Equal("Line In", radio.CurrentInputPin);
+			cUQuality quality = radio.Qualities[radio.CurrentQuality];
+			Assert.Equal(new[] { 2, 16, k_rate, k_rate * 4 }, new[] { quality.Channels, quality.BitsPerSample, quality.SamplesPerSec, quality.AvgBytesPerSec });
+			Assert.Equal(Properties.Resources.cUSoundGraph_PCMAVIFileName, radio.CurrentCodec);
+			Assert.Equal("Radio", m_recorder.DefaultDeviceName);
+		}
+
+		[Fact]
+		public void LevelMonitorFollowsTheSignalAndFallsBackWhenStopped()
+		{
+			int[] level = null;
+			m_recorder.LevelUpdate += (s, e) => level = (int[])e.Gain.Clone();
+			m_recorder.MonitorName = "Radio";
+			Assert.Equal("Radio", m_recorder.MonitorName);
+			Pump(2, () => level != null && level[0] > -50);
+			Assert.InRange(level[0], -7, -5);
+			Assert.InRange(level[1], -7, -5);
+			m_recorder.MonitorName = string.Empty;
+			Assert.Equal(new[] { -128, -128 }, level);
+		}
+
+		[Fact]
+		public void RecordingWritesTheDeviceSamplesToAUniqueFile()
+		{
+			m_recorder.StartRecordUser("Radio", TimeSpan.FromMinutes(10));
+			Pump(1.2);
+			m_recorder.StopRecordUser(null);
+			m_recorder.StartRecordUser("Radio", TimeSpan.FromMinutes(10));
+			Pump(0.5);
+			m_recorder.StopRecordUser(null);
+
+			cUHistoryItem first = m_recorder.RecordHistories[1];
+			Assert.Equal(Properties.Resources.fORecorderWindow_defaultFileName + ".avi", first.FileName);
+			Assert.Equal(Properties.Resources.fORecorderWindow_defaultFileName + "(1).avi", m_recorder.RecordHistories[0].FileName);
+			Assert.False(first.IsRecording);
+			short[] source = WaveFiles.Samples(WaveFiles.Chunk(Path.Combine(m_devices, "Radio.wav"), "data"));
+			short[] recorded = Recorded(first);
+			Assert.InRange(recorded.Length / 2, k_rate * 1.0, k_rate * 1.5);
+			Assert.Equal(source.Take(recorded.Length), recorded);
+		}
+
+		[Fact]
+		public void RecordingForASetLengthStopsByItself()
+		{
+			Pump(2.5);
+			m_recorder.StartRecordUser("Radio", TimeSpan.FromSeconds(2));
+			DateTime started = DateTime.Now;
+			Pump(6, () => !m_recorder.RecordHistories[0].IsRecording);
+			Assert.False(m_recorder.RecordHistories[0].IsRecording);
+			Assert.InRange((DateTime.Now - started).TotalSeconds, 1.9, 3.5);
+			Assert.InRange(Recorded(m_recorder.RecordHistories[0]).Length / 2, k_rate * 1.8, k_rate * 3.2);
+		}
+	
+		[Fact]
+		public void TimerReservationRecordsWithItsOwnSettingsAndStopsByItself()
+		{
+			cUDevice tuner = m_recorder.DetectableDevices["Tuner"];
+			string folder = WaveFiles.NewFolder();
+			DateTime start = DateTime.Now.AddSeconds(2);
+			cUTimerItem item = new cUTimerItem();
+			item.IsOn = true;
+			item.IsFixday = true;
+			item.FixDate = start.Date;
+			item.StartTime = start.TimeOfDay;
+			item.StopTime = start.TimeOfDay + TimeSpan.FromSeconds(2);
+			item.FileName = "ひるの歌謡曲";
+			item.FolderName = folder;
+			item.DeviceName = "Tuner";
+			item.InputPin = "Microphone";
+			item.Quality = tuner.Qualities.Values.First(q => q.Channels == 1 && q.BitsPerSample == 16).Name;
+			item.Codec = tuner.CurrentCodec;
+			m_recorder.TimerReserves.Add(item);
+			m_recorder.UpdateTimerCoordinator();
+			int statuses = 0;
+			m_recorder.RecordStatus += (s, e) => statuses++;
+
+			Pump(10, () => statuses >= 2);
+			Assert.Equal(2, statuses);
+			cUHistoryItem history = m_recorder.RecordHistories[0];
+			Assert.Equal(folder, history.FolderName);
+			Assert.Equal("ひるの歌謡曲-" + start.ToString("yyyyMMdd") + ".avi", history.FileName);
+			Assert.False(item.IsOn);
+			byte[] format = WaveFiles.Chunk(Path.Combine(folder, history.FileName), "strf");
+			Assert.Equal(1, BitConverter.ToInt16(format, 2));
+			short[] recorded = Recorded(history);
+			Assert.InRange(recorded.Length, k_rate * 1.5, k_rate * 3);
+			Assert.All(recorded, v => Assert.Equal(0, v));
+		}
+	}
+}
