@@ -27,6 +27,15 @@ namespace MusicExtractor
 				if (Array.IndexOf(args, "silent") >= 0)
 				{
 					window.WindowState = FormWindowState.Minimized;
+					// Mono は表示前の最小化を反映しないので、表示のあとでもう一度最小化する
+					window.Shown += delegate
+					{
+						window.BeginInvoke(new MethodInvoker(delegate
+						{
+							window.WindowState = FormWindowState.Normal;
+							window.WindowState = FormWindowState.Minimized;
+						}));
+					};
 				}
 				Application.Run(window);
 			}
