@@ -131,13 +131,16 @@ namespace MusicExtractor.Tests
 			m_recorder.UpdateTimerCoordinator();
 			int statuses = 0;
 			m_recorder.RecordStatus += (s, e) => statuses++;
+			DeteTimeEventArgs shutdown = null;
+			m_recorder.Shutdown += (s, e) => shutdown = e;
 
-			Pump(10, () => statuses >= 2);
+			Pump(10, () => statuses >= 2 && shutdown != null);
 			Assert.Equal(2, statuses);
 			cUHistoryItem history = m_recorder.RecordHistories[0];
 			Assert.Equal(folder, history.FolderName);
 			Assert.Equal("ひるの歌謡曲-" + start.ToString("yyyyMMdd") + ".avi", history.FileName);
 			Assert.False(item.IsOn);
+			Assert.NotNull(shutdown);
 			byte[] format = WaveFiles.Chunk(Path.Combine(folder, history.FileName), "strf");
 			Assert.Equal(1, BitConverter.ToInt16(format, 2));
 			short[] recorded = Recorded(history);

@@ -190,5 +190,45 @@ namespace MusicExtractor.Tests
 				Assert.Equal(new byte[] { 1, 2, 3 }, item.CodecQuality);
 			}
 		}
+	
+		[Fact]
+		public void ShutdownEventActsOnTheShutdownOption()
+		{
+			string state = WaveFiles.NewFolder();
+			string path = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("STUB_STATE", state);
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", state);
+			Environment.SetEnvironmentVariable("PATH", Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/bin")) + ":" + path);
+			try
+			{
+				using (cUHddRecorder recorder = new cUHddRecorder())
+				using (fORecorderWindow window = new fORecorderWindow(recorder, Started()))
+				{
+					cOEditors editors = (cOEditors)Field(window, "m_editors");
+					MethodInfo shutdown = typeof(cUHddRecorder).GetMethod("ShutdownSystem", BindingFlags.NonPublic | BindingFlags.Instance);
+					shutdown.Invoke(recorder, null);
+					Assert.False(File.Exists(Path.Combine(state, "shutdown.log")));
+
+					editors.EditorsProperty.ShutdownType = cUEditorsProperty.Shutdown.Shutdown;
+					shutdown.Invoke(recorder, null);
+					System.Threading.Thread.Sleep(500);
+					Assert.Contains("shutdown.exe /s", File.ReadAllText(Path.Combine(state, "shutdown.log")));
+					Assert.True(File.Exists(Path.Combine(state, "MusicExtractor", "MusicExtractor.ini")));
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("PATH", path);
+				Environment.SetEnvironmentVariable("STUB_STATE", null);
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+			}
+		}
+
+		private static cOEditors Started()
+		{
+			cOEditors editors = new cOEditors();
+			Start(editors);
+			return editors;
+		}
 	}
 }

@@ -94,7 +94,13 @@ namespace MusicExtractor
 		/// </summary>
 		public static string GetBootTimerPath()
 		{
-			return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), k_bootTimerFolder);
+			string programs = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
+			if (programs == string.Empty)
+			{
+				// Program Files のない環境ではユーザーのアプリケーションデータの下
+				programs = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+			}
+			return Path.Combine(programs, k_bootTimerFolder);
 		}
 
 		/// <summary>

@@ -477,7 +477,7 @@ namespace MusicExtractor.TaskSchedulers
 		/// </remarks>
 		public bool TryGetNextRunTime(out DateTime result)
 		{
-			SystemTimeClass classResult = SystemTimeClass.MinValue;
+			SystemTimeClass classResult = new SystemTimeClass(DateTime.MinValue);
 			CheckHR(this.ITask.GetNextRunTime(classResult));
 			if (classResult.IsInvalid)
 			{
@@ -577,7 +577,7 @@ namespace MusicExtractor.TaskSchedulers
 		/// <exception cref="COMException">このメソッドが利用できないオペレーティングシステムの場合。</exception>
 		public bool TryGetMostRecentRunTime(out DateTime result)
 		{
-			SystemTimeClass classResult = SystemTimeClass.MinValue;
+			SystemTimeClass classResult = new SystemTimeClass(DateTime.MinValue);
 			CheckHR(this.ITask.GetMostRecentRunTime(classResult));
 			if (classResult.IsInvalid)
 			{
@@ -595,7 +595,7 @@ namespace MusicExtractor.TaskSchedulers
 		/// <exception cref="COMException">このメソッドが利用できないオペレーティングシステムの場合。</exception>
 		public bool HadRun()
 		{
-			SystemTimeClass classResult = SystemTimeClass.MinValue;
+			SystemTimeClass classResult = new SystemTimeClass(DateTime.MinValue);
 			CheckHR(this.ITask.GetMostRecentRunTime(classResult));
 			return !classResult.IsInvalid;
 		}

@@ -267,7 +267,7 @@ namespace MusicExtractor.TaskSchedulers
 			{
 				if ((this.days >> i & 1) == 1)
 				{
-					results[insertIndex++] = i;
+					results[insertIndex++] = i + 1;
 				}
 			}
 			return results;

@@ -306,7 +306,7 @@ namespace MusicExtractor.Unmanaged
                 {
                     return true;
                 }
-                if (this.day < 0 || this.day > DateTime.DaysInMonth(this.year, this.month))
+                if (this.day < 1 || this.day > DateTime.DaysInMonth(this.year, this.month))
                 {
                     return true;
                 }
@@ -385,7 +385,7 @@ namespace MusicExtractor.Unmanaged
             {
                 throw new ArgumentOutOfRangeException("month", month, "1 から 12 までの間でなければなりません。");
             }
-            if (day < 0 || day > DateTime.DaysInMonth(year, month))
+            if (day < 1 || day > DateTime.DaysInMonth(year, month))
             {
                 throw new ArgumentOutOfRangeException("day", day, "この日付は指定した年・月には存在しません。");
             }
