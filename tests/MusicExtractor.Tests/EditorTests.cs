@@ -105,7 +105,12 @@ namespace MusicExtractor.Tests
 			manipulator.SetTergetFromExtract(0);
 			manipulator.MoveToAdoptList(false);
 
+			manipulator.AdoptList[0].MusicTitle = "ひるの歌";
+			manipulator.AdoptList[0].VocalName = "歌手";
 			short[] plain = Extract(manipulator, Path.Combine(folder, "plain"), false, cUEditItem.Fade.None);
+			string extracted = Path.Combine(folder, "plain", "ひるの歌(歌手).avi");
+			Assert.Equal("ひるの歌\0", System.Text.Encoding.UTF8.GetString(WaveFiles.Chunk(extracted, "INAM", "INFO")));
+			Assert.Equal("歌手\0", System.Text.Encoding.UTF8.GetString(WaveFiles.Chunk(extracted, "IART", "INFO")));
 			int first = 19 * k_rate / 10 * 2;
 			Assert.Equal(51 * k_rate / 10 * 2, plain.Length);
 			Assert.Equal(source.Skip(first).Take(plain.Length), plain);

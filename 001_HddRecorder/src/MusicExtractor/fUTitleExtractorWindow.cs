@@ -799,7 +799,7 @@ namespace MusicExtractor
 
         private string GetTargetURL()
         {
-            string url = @"http://www.nhk.or.jp/ml/archive/csv/yyyyMMdd.txt";
+            string url = MusicExtractor.Properties.Settings.Default.ProgramListUrl;
             DateTime buff = ctlDateTimePicker.Value;
             url = url.Replace("yyyy", buff.ToString("yyyy"));
             url = url.Replace("MM", buff.ToString("MM"));

@@ -63,6 +63,16 @@ namespace MusicExtractor.Properties
 		}
 
 		/// <summary>
+		/// 開発者モードで読む番組の曲リストの場所（yyyy, MM, dd は日付に置き換える）
+		/// </summary>
+		[global::System.Configuration.ApplicationScopedSettingAttribute()]
+		[global::System.Configuration.DefaultSettingValueAttribute("http://www.nhk.or.jp/ml/archive/csv/yyyyMMdd.txt")]
+		public string ProgramListUrl
+		{
+			get { return ((string)(this["ProgramListUrl"])); }
+		}
+
+		/// <summary>
 		/// 保存しない曲とみなす長さ（0.1秒単位）
 		/// </summary>
 		[global::System.Configuration.ApplicationScopedSettingAttribute()]
