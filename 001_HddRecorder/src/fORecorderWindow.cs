@@ -207,6 +207,7 @@ namespace MusicExtractor
 				m_recorder.MonitorName = string.Empty;
 				m_recorder.MonitorPlay = string.Empty;
 				m_recorder.StopRecordUser(null);
+				m_recorder.ApplyInputPin(true);
 				m_recorder.SetupTaskSchadule(m_editors.EditorsProperty.ShutdownType);
 				WriteSettings(m_recorder, m_editors, SettingPath);
 			}
