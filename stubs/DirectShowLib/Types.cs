@@ -96,19 +96,9 @@ namespace DirectShowLib
             m_value = value;
         }
 
-        public long ToInt64()
-        {
-            return m_value;
-        }
-
         public static implicit operator long(DsLong value)
         {
             return value.m_value;
-        }
-
-        public static implicit operator DsLong(long value)
-        {
-            return new DsLong(value);
         }
     }
 
@@ -247,10 +237,10 @@ namespace DirectShowLib.DMO
     }
 
     [Flags]
-    public enum DMOSetType { None = 0, TestOnly = 1, Clear = 2 }
+    public enum DMOSetType { None = 0 }
 
     [Flags]
-    public enum DMOInplaceProcess { Normal = 0, Zero = 1 }
+    public enum DMOInplaceProcess { Normal = 0 }
 
     public static class DMOCategory
     {

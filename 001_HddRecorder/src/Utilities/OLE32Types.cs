@@ -10,8 +10,6 @@ namespace MusicExtractor
 	public enum HRESULT : int
 	{
 		S_OK = 0,
-		S_FALSE = 1,
-		E_FAIL = unchecked((int)0x80004005),
 	}
 
 	/// <summary>
@@ -20,7 +18,6 @@ namespace MusicExtractor
 	[Flags]
 	public enum STGM : int
 	{
-		STGM_READ = 0x00000000,
 		STGM_SHARE_EXCLUSIVE = 0x00000010,
 		STGM_SHARE_DENY_WRITE = 0x00000020,
 		STGM_TRANSACTED = 0x00010000,

@@ -34,11 +34,6 @@ namespace MusicExtractor
 
 		public int SetInputType(int dwInputStreamIndex, AMMediaType pmt, DMOSetType dwFlags)
 		{
-			if ((dwFlags & DMOSetType.Clear) != 0)
-			{
-				m_samplesPerSec = 0;
-				return 0;
-			}
 			if (pmt == null || pmt.formatPtr == IntPtr.Zero || pmt.subType != MediaSubType.PCM)
 			{
 				return DMO_E_TYPE_NOT_ACCEPTED;
@@ -49,11 +44,8 @@ namespace MusicExtractor
 			{
 				return DMO_E_TYPE_NOT_ACCEPTED;
 			}
-			if ((dwFlags & DMOSetType.TestOnly) == 0)
-			{
-				m_samplesPerSec = format.nSamplesPerSec;
-				m_channels = format.nChannels;
-			}
+			m_samplesPerSec = format.nSamplesPerSec;
+			m_channels = format.nChannels;
 			return 0;
 		}
 
