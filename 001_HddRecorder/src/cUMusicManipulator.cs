@@ -903,11 +903,12 @@ namespace MusicExtractor {
 
         public void AutoSyncronise(int threshold) {
             int startPosition = CalcurateSyncroPosition(threshold);
-            int delta = m_syncroPosition - startPosition;
+            int delta = startPosition - m_syncroPosition;
             foreach (cUEditItem item in _adoptList) {
                 item.StartTime = SearchMinimumPosition(item.StartTime + delta);
                 item.StopTime = SearchMinimumPosition(item.StopTime + delta);
             }
+            m_syncroPosition = startPosition;
         }
 
         public void ManualSyncronise(int syncPosition) {
@@ -1157,7 +1158,7 @@ namespace MusicExtractor {
         public bool IsOverlapTargetItem() {
             for (int i = 0; i < _extractList.Count; i++) {
                 cUEditItem item = _extractList[i];
-                    if ((_targetItem.StartTime <= item.StartTime && _targetItem.StopTime >= item.StartTime) &&
+                    if (item != _targetItem && (_targetItem.StartTime <= item.StartTime && _targetItem.StopTime >= item.StartTime) &&
                         (_targetItem.StartTime <= item.StopTime && _targetItem.StopTime >= item.StopTime)) {
                         return true;
                 }
@@ -1171,7 +1172,7 @@ namespace MusicExtractor {
             int maxValue = _targetItem.StopTime;
             for (int i = 0; i < _extractList.Count; i++) {
                 cUEditItem item = _extractList[i];
-                if ((_targetItem.StartTime <= item.StartTime && _targetItem.StopTime >= item.StartTime) &&
+                if (item != _targetItem && (_targetItem.StartTime <= item.StartTime && _targetItem.StopTime >= item.StartTime) &&
                     (_targetItem.StartTime <= item.StopTime && _targetItem.StopTime >= item.StopTime)) {
                     minValue = minValue < item.StartTime ? minValue : item.StartTime;
                     maxValue = maxValue > item.StartTime ? maxValue : item.StartTime;

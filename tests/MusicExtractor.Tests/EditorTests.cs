@@ -204,5 +204,45 @@ namespace MusicExtractor.Tests
 			Assert.True(cUSoundGraph.CanMediaSeek(avi));
 			Assert.Equal(WaveFiles.Chunk(path, "data"), WaveFiles.Chunk(avi, "00wb", "movi"));
 		}
+
+		[Fact]
+		public void CombiningAnEditedItemRemovesOnlyTheItemsItCovers()
+		{
+			cUMusicManipulator manipulator = Analyse(Recording(WaveFiles.NewFolder()));
+			manipulator.ExtractItems(-45, 3);
+			manipulator.SetTergetFromExtract(0);
+			Assert.False(manipulator.IsOverlapTargetItem());
+
+			manipulator.SetStopTime(150);
+			Assert.True(manipulator.IsOverlapTargetItem());
+			manipulator.CombineOverlapItems();
+			cUEditItem combined = manipulator.ExtractList.Single();
+			Assert.Equal(19, combined.StartTime);
+			Assert.Equal(150, combined.StopTime);
+			manipulator.Dispose();
+		}
+
+		[Fact]
+		public void AutoSyncMovesTheListToTheLaterRecordingOnce()
+		{
+			string folder = WaveFiles.NewFolder();
+			cUMusicManipulator first = Analyse(Recording(folder));
+			first.ExtractItems(-45, 3);
+			first.SetTergetFromExtract(0);
+			first.MoveToAdoptList(false);
+			string list = Path.Combine(folder, "rec.lst");
+			first.WriteListFile(list);
+			first.Dispose();
+
+			// 頭の無音が3秒長い同じ録音
+			string later = WaveFiles.Tone(Path.Combine(folder, "later.wav"), k_rate, 2, 5, 0, 5, 0.5, 3, 0, 4, 0.25, 2, 0);
+			cUMusicManipulator second = Analyse(later);
+			second.ReadListFile(list);
+			second.AutoSyncronise(-45);
+			Assert.Equal(49, second.AdoptList[0].StartTime);
+			second.AutoSyncronise(-45);
+			Assert.Equal(49, second.AdoptList[0].StartTime);
+			second.Dispose();
+		}
 	}
 }

@@ -64,6 +64,59 @@ namespace MusicExtractor.Tests
 		}
 
 		[Fact]
+		public void CancelledFirstAnalysisLeavesNoEditor()
+		{
+			cOEditors editors = new cOEditors();
+			HierarchyList hierarchy = Start(editors);
+			string path = WaveFiles.Tone(Path.Combine(WaveFiles.NewFolder(), "rec.wav"), 8000, 1, 600, 0.5);
+			// 解析中は Idle が来ないので、タイマーで進捗ダイアログのキャンセルを押す
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				fUProgressDialog dialog = Application.OpenForms.OfType<fUProgressDialog>().FirstOrDefault(d => d.Visible);
+				if (dialog != null)
+				{
+					timer.Stop();
+					((Button)Field(dialog, "ctlCancelButton")).PerformClick();
+				}
+			};
+			timer.Start();
+
+			Assert.Null(editors.ExecuteOpenEditor(path));
+			timer.Dispose();
+			Assert.Empty(editors.Editors);
+			Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), form => form is fUEditorWindow);
+			Assert.DoesNotContain(hierarchy.Child("cOEditors"), child => child.Obj is fUEditorWindow);
+			Assert.False(cUPathUtility.AttributeExist(path));
+		}
+
+		[Fact]
+		public void TypedStartPlaysOnlyWithAutoPlay()
+		{
+			cOEditors editors = new cOEditors();
+			Start(editors);
+			string path = WaveFiles.Tone(Path.Combine(WaveFiles.NewFolder(), "rec.wav"), 8000, 1, 1, 0, 40, 0.5, 1, 0);
+			fUEditorWindow editor = editors.ExecuteOpenEditor(path);
+			cUMusicManipulator manipulator = (cUMusicManipulator)Field(editor, "m_musicManipulator");
+			cUSoundPlayer player = (cUSoundPlayer)Field(manipulator, "m_player");
+			TextBox start = (TextBox)Field(editor, "ctlStartTimeTextBox");
+			MethodInfo leave = typeof(fUEditorWindow).GetMethod("ctlStartTimeTextBox_Leave", BindingFlags.NonPublic | BindingFlags.Instance);
+			manipulator.SetTergetFromExtract(0);
+
+			List<bool> played = new List<bool>();
+			foreach (bool autoPlay in new[] { false, true })
+			{
+				editors.EditorsProperty.IsAutoPlay = autoPlay;
+				start.Text = "00:00:02";
+				leave.Invoke(editor, new object[] { start, EventArgs.Empty });
+				played.Add(player.PlayState() == DirectShowLib.FilterState.Running);
+				manipulator.ForceStopPlaying();
+			}
+			Assert.Equal(new[] { false, true }, played);
+			editor.Close();
+		}
+
+		[Fact]
 		public void DictionaryListsTheClosestPairsFirst()
 		{
 			cOEditors editors = new cOEditors();

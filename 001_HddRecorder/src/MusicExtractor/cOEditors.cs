@@ -62,7 +62,13 @@ namespace MusicExtractor
 			LReferenceContextUtility.PartialCreateObject(this, editor, m_hierarchy);
 			m_editors.Add(editor);
 			editor.Show();
-			editor.ExecuteStartAnalysis();
+			if (!editor.ExecuteStartAnalysis())
+			{
+				// 最初の解析を取り消したら、開きかけの編集ウインドウは何も書かずに捨てる
+				DetachEditor(editor);
+				editor.Dispose();
+				return null;
+			}
 			editor.UpdateView();
 			return editor;
 		}
@@ -71,11 +77,15 @@ namespace MusicExtractor
 		{
 			if (e.Status == NotifyEventArgs.NotifyStatus.Detached)
 			{
-				fUEditorWindow editor = (fUEditorWindow)e.CoObject;
-				((IReferenceObject)editor).NotifyEvent -= new NotifyEventDlg(editor_NotifyEvent);
-				LReferenceContextUtility.PartialDetachObject(editor, m_hierarchy);
-				m_editors.Remove(editor);
+				DetachEditor((fUEditorWindow)e.CoObject);
 			}
+		}
+
+		private void DetachEditor(fUEditorWindow editor)
+		{
+			((IReferenceObject)editor).NotifyEvent -= new NotifyEventDlg(editor_NotifyEvent);
+			LReferenceContextUtility.PartialDetachObject(editor, m_hierarchy);
+			m_editors.Remove(editor);
 		}
 
 		public List<fUEditorWindow> Editors

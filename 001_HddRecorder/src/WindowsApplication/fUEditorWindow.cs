@@ -631,7 +631,10 @@ namespace MusicExtractor
         if (TimeSpan.TryParse(startTime, out time))
         {
           executeStartTimeAssign((int)(time.TotalMilliseconds / 100));
-          executePlayStartPosition();
+          if (m_editorsProperty.IsAutoPlay)
+          {
+            executePlayStartPosition();
+          }
           executeScrollStartRange();
 
           executeCombineOverlap();
@@ -674,7 +677,10 @@ namespace MusicExtractor
         if (TimeSpan.TryParse(stopTime, out time))
         {
           executeStopTimeAssign((int)(time.TotalMilliseconds / 100));
-          executePlayStopPosition();
+          if (m_editorsProperty.IsAutoPlay)
+          {
+            executePlayStopPosition();
+          }
           executeScrollStopRange();
 
           executeCombineOverlap();
@@ -741,7 +747,10 @@ namespace MusicExtractor
         if (delta == 0)
         {
           m_musicManipulator.StartPeakSearchForword(threshold);
-          executePlayStartPosition();
+          if (m_editorsProperty.IsAutoPlay)
+          {
+            executePlayStartPosition();
+          }
           executeScrollStartRange();
           executeCombineOverlap();
         }
@@ -755,7 +764,10 @@ namespace MusicExtractor
         if (delta == 0)
         {
           m_musicManipulator.StartPeakSearchBack(threshold);
-          executePlayStartPosition();
+          if (m_editorsProperty.IsAutoPlay)
+          {
+            executePlayStartPosition();
+          }
           executeScrollStartRange();
           executeCombineOverlap();
         }
@@ -783,7 +795,10 @@ namespace MusicExtractor
         if (delta == 0)
         {
           m_musicManipulator.StopPeakSearchForword(threshold);
-          executePlayStopPosition();
+          if (m_editorsProperty.IsAutoPlay)
+          {
+            executePlayStopPosition();
+          }
           executeScrollStopRange();
           executeCombineOverlap();
         }
@@ -797,7 +812,10 @@ namespace MusicExtractor
         if (delta == 0)
         {
           m_musicManipulator.StopPeakSearchBack(threshold);
-          executePlayStopPosition();
+          if (m_editorsProperty.IsAutoPlay)
+          {
+            executePlayStopPosition();
+          }
           executeScrollStopRange();
           executeCombineOverlap();
         }
