@@ -27,15 +27,25 @@ namespace MusicExtractor
 				if (Array.IndexOf(args, "silent") >= 0)
 				{
 					window.WindowState = FormWindowState.Minimized;
-					// Mono は表示前の最小化を反映しないので、表示のあとでもう一度最小化する
-					window.Shown += delegate
+					// Mono は表示前の最小化を反映せず、表示のあとの最小化もウインドウマネージャーと競うので、
+					// 最小化が続けて見えるまで最小化し直す
+					Timer minimizer = new Timer();
+					minimizer.Interval = 200;
+					int minimized = 0;
+					minimizer.Tick += delegate
 					{
-						window.BeginInvoke(new MethodInvoker(delegate
+						if (window.WindowState != FormWindowState.Minimized)
 						{
+							minimized = 0;
 							window.WindowState = FormWindowState.Normal;
 							window.WindowState = FormWindowState.Minimized;
-						}));
+						}
+						else if (++minimized >= 5)
+						{
+							minimizer.Dispose();
+						}
 					};
+					window.Shown += delegate { minimizer.Start(); };
 				}
 				Application.Run(window);
 			}

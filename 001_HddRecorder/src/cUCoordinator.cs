@@ -12,6 +12,7 @@ namespace MusicExtractor
         private bool _active;
         private cUDevice _myDevice;
         private cUCodec _myCodec;
+        private cUDevice _recorderDevice;
 
         public event RecordStatusEventHandler RecordStatus;
 
@@ -225,6 +226,8 @@ namespace MusicExtractor
             {
                 string recordFile = System.IO.Path.Combine(folderPath, fileName);
 
+                // 録音デバイス自身の設定は、録音が終わったら戻す
+                _recorderDevice = _myRecorder.Device.Clone();
                 _myRecorder.Device.Copy(_myDevice);
                 _myRecorder.StartRecord(recordFile, _myCodec);
                 _myRecorder.SetInputPinValue(_myDevice, false);
@@ -245,6 +248,8 @@ namespace MusicExtractor
 
             if (_myRecorder != null)
             {
+                _myRecorder.SetInputPinValue(_recorderDevice, false);
+                _myRecorder.Device.Copy(_recorderDevice);
                 _myRecorder.StopRecord();
                 _myHistory.StopTime = DateTime.Now;
                 _myHistory.IsRecording = false;

@@ -12,7 +12,7 @@ namespace MusicExtractor
 	/// <summary>
 	/// 録音のメインウインドウ
 	/// </summary>
-	class fORecorderWindow : Form
+	partial class fORecorderWindow : Form
 	{
 		#region 定数宣言
 
@@ -21,50 +21,29 @@ namespace MusicExtractor
 		private const string k_sectionEditors = "editors";
 		private const string k_sectionDictionary = "dictionary";
 		private const string k_sectionTimer = "timer";
+		private const string k_sectionDevice = "device:";
 
 		#endregion
 
 		#region メンバー変数
 
+		private LFormUpdater m_updater = new LFormUpdater();
+
 		private cUHddRecorder m_recorder;
 		private cOEditors m_editors;
-		private bool m_supress;
-
-		private System.Windows.Forms.MenuStrip cptMenuStrip;
-		private System.Windows.Forms.ToolStripMenuItem ctlFileToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem ctlOpenToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem ctlAddHistoryToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem ctlFolderToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem ctlExitToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem ctlSettingToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem ctlDeviceToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem ctlOptionToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem ctlHelpToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem ctlAboutToolStripMenuItem;
-		private System.Windows.Forms.ComboBox ctlDeviceComboBox;
-		private uCLevelMeter ctlLeftLevelMeter;
-		private uCLevelMeter ctlRightLevelMeter;
-		private System.Windows.Forms.CheckBox ctlLevelMonitorCheckBox;
-		private System.Windows.Forms.CheckBox ctlSoundMonitorCheckBox;
-		private System.Windows.Forms.Button ctlRecordButton;
-		private System.Windows.Forms.Button ctlStopButton;
-		private System.Windows.Forms.NumericUpDown ctlDelayUpDown;
-		private System.Windows.Forms.Button ctlDelayButton;
-		private System.Windows.Forms.Label ctlFolderLabel;
-		private System.Windows.Forms.Label ctlAvailableLabel;
-		private System.Windows.Forms.ListView ctlHistoryListView;
-		private System.Windows.Forms.ListView ctlTimerListView;
-		private System.Windows.Forms.Button ctlTimerAddButton;
-		private System.Windows.Forms.Button ctlTimerEditButton;
-		private System.Windows.Forms.Button ctlTimerDeleteButton;
-		private System.Windows.Forms.OpenFileDialog cptOpenFileDialog;
-		private System.Windows.Forms.FolderBrowserDialog cptFolderBrowserDialog;
 
 		#endregion
 
 		public fORecorderWindow(cUHddRecorder recorder, cOEditors editors)
 		{
 			InitializeComponent();
+
+			m_updater.OrderUpdateInfo(new UpdateViewInfo(UpdateDeviceComboBox));
+			m_updater.OrderUpdateInfo(new UpdateViewInfo(UpdateFolderLabel));
+			m_updater.OrderUpdateInfo(new UpdateViewInfo(UpdateAvailableLabel));
+			m_updater.OrderUpdateInfo(new UpdateViewInfo(UpdateHistoryListView));
+			m_updater.OrderUpdateInfo(new UpdateViewInfo(UpdateTimerListView));
+
 			m_recorder = recorder;
 			m_editors = editors;
 			m_recorder.LevelUpdate += new LevelUpdateEventHandler(m_recorder_LevelUpdate);
@@ -74,14 +53,19 @@ namespace MusicExtractor
 			ReadSettings(m_recorder, m_editors, SettingPath);
 			m_recorder.UpdateTimerCoordinator();
 
-			m_supress = true;
+			m_updater.Supress = true;
 			foreach (cUDevice device in m_recorder.DetectableDevices.Values)
 			{
 				ctlDeviceComboBox.Items.Add(device.Name);
 			}
-			ctlDeviceComboBox.Text = m_recorder.DefaultDeviceName;
-			m_supress = false;
-			UpdateView();
+			m_updater.Supress = false;
+
+			m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateDeviceComboBox));
+			m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateFolderLabel));
+			m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateAvailableLabel));
+			m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateHistoryListView));
+			m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateTimerListView));
+			m_updater.UpdateView();
 		}
 
 		/// <summary>
@@ -99,28 +83,43 @@ namespace MusicExtractor
 
 		#region 画面の更新
 
-		private void UpdateView()
+		private void UpdateDeviceComboBox()
 		{
-			ctlFolderLabel.Text = "録音フォルダ: " + m_recorder.DefaultRecordFolder;
-			TimeSpan available = m_recorder.GetDefalutAvailableTime();
-			ctlAvailableLabel.Text = "録音できる時間の目安: " + ((int)available.TotalHours).ToString() + "時間" + available.Minutes.ToString() + "分";
+			ctlDeviceComboBox.Text = m_recorder.DefaultDeviceName;
+		}
 
+		private void UpdateFolderLabel()
+		{
+			ctlFolderLabel.Text = Properties.Resources.fORecorderWindow_folderLabel.Replace("@1", m_recorder.DefaultRecordFolder);
+		}
+
+		private void UpdateAvailableLabel()
+		{
+			TimeSpan available = m_recorder.GetDefalutAvailableTime();
+			ctlAvailableLabel.Text = Properties.Resources.fORecorderWindow_availableLabel.Replace("@1", ((int)available.TotalHours).ToString()).Replace("@2", available.Minutes.ToString());
+		}
+
+		private void UpdateHistoryListView()
+		{
 			ctlHistoryListView.BeginUpdate();
 			ctlHistoryListView.Items.Clear();
 			foreach (cUHistoryItem item in m_recorder.RecordHistories)
 			{
 				ListViewItem row = new ListViewItem(new string[] { item.FileName, item.StartTime.ToString("yyyy/MM/dd HH:mm:ss"),
-					item.IsRecording ? "録音中" : item.StopTime.ToString("yyyy/MM/dd HH:mm:ss"), item.DeviceName, item.FolderName });
+					item.IsRecording ? Properties.Resources.fORecorderWindow_recording : item.StopTime.ToString("yyyy/MM/dd HH:mm:ss"), item.DeviceName, item.FolderName });
 				row.Tag = item;
 				ctlHistoryListView.Items.Add(row);
 			}
 			ctlHistoryListView.EndUpdate();
+		}
 
+		private void UpdateTimerListView()
+		{
 			ctlTimerListView.BeginUpdate();
 			ctlTimerListView.Items.Clear();
 			foreach (cUTimerItem item in m_recorder.TimerReserves)
 			{
-				ListViewItem row = new ListViewItem(new string[] { item.IsOn ? "○" : "", item.FileName, DaysText(item),
+				ListViewItem row = new ListViewItem(new string[] { item.IsOn ? Properties.Resources.fORecorderWindow_timerOn : "", item.FileName, DaysText(item),
 					item.StartTime.ToString(@"hh\:mm"), item.StopTime.ToString(@"hh\:mm"), item.DeviceName });
 				row.Tag = item;
 				ctlTimerListView.Items.Add(row);
@@ -136,13 +135,14 @@ namespace MusicExtractor
 			}
 			if (item.IsEveryday)
 			{
-				return "毎日";
+				return Properties.Resources.fORecorderWindow_everyday;
 			}
 			string days = "";
+			string[] names = Properties.Resources.fORecorderWindow_dayNames.Split(',');
 			bool[] on = { item.IsSunday, item.IsMonday, item.IsTuesday, item.IsWednesday, item.IsThursday, item.IsFriday, item.IsSaturday };
 			for (int i = 0; i < on.Length; i++)
 			{
-				days += on[i] ? "日月火水木金土".Substring(i, 1) : "";
+				days += on[i] ? names[i] : "";
 			}
 			return days;
 		}
@@ -166,7 +166,10 @@ namespace MusicExtractor
 
 		private void m_recorder_RecordStatus(object sender, RecordStatusEventArgs e)
 		{
-			UpdateView();
+			m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateAvailableLabel));
+			m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateHistoryListView));
+			m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateTimerListView));
+			m_updater.UpdateView();
 		}
 
 		/// <summary>
@@ -215,11 +218,12 @@ namespace MusicExtractor
 
 		private void ctlDeviceComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (!m_supress)
+			if (!m_updater.Supress)
 			{
 				m_recorder.DefaultDeviceName = ctlDeviceComboBox.Text;
 				ApplyMonitors();
-				UpdateView();
+				m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateAvailableLabel));
+				m_updater.UpdateView();
 			}
 		}
 
@@ -270,7 +274,8 @@ namespace MusicExtractor
 			if (cptOpenFileDialog.ShowDialog() == DialogResult.OK)
 			{
 				m_recorder.AddHistoriesByUser(cptOpenFileDialog.FileNames);
-				UpdateView();
+				m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateHistoryListView));
+				m_updater.UpdateView();
 			}
 		}
 
@@ -280,7 +285,9 @@ namespace MusicExtractor
 			if (cptFolderBrowserDialog.ShowDialog() == DialogResult.OK)
 			{
 				m_recorder.DefaultRecordFolder = cptFolderBrowserDialog.SelectedPath;
-				UpdateView();
+				m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateFolderLabel));
+				m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateAvailableLabel));
+				m_updater.UpdateView();
 			}
 		}
 
@@ -295,11 +302,10 @@ namespace MusicExtractor
 			{
 				dialog.ShowDialog(this);
 			}
-			m_supress = true;
-			ctlDeviceComboBox.Text = m_recorder.DefaultDeviceName;
-			m_supress = false;
+			m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateDeviceComboBox));
+			m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateAvailableLabel));
+			m_updater.UpdateView();
 			ApplyMonitors();
-			UpdateView();
 		}
 
 		private void ctlOptionToolStripMenuItem_Click(object sender, EventArgs e)
@@ -331,7 +337,8 @@ namespace MusicExtractor
 			{
 				m_recorder.TimerReserves.Add(item);
 				m_recorder.UpdateTimerCoordinator();
-				UpdateView();
+				m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateTimerListView));
+				m_updater.UpdateView();
 			}
 		}
 
@@ -340,7 +347,8 @@ namespace MusicExtractor
 			if (ctlTimerListView.SelectedItems.Count > 0 && ShowTimerDialog((cUTimerItem)ctlTimerListView.SelectedItems[0].Tag))
 			{
 				m_recorder.UpdateTimerCoordinator();
-				UpdateView();
+				m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateTimerListView));
+				m_updater.UpdateView();
 			}
 		}
 
@@ -351,7 +359,8 @@ namespace MusicExtractor
 				m_recorder.TimerReserves.Remove((cUTimerItem)row.Tag);
 			}
 			m_recorder.UpdateTimerCoordinator();
-			UpdateView();
+			m_updater.AddUpdateInfo(new UpdateViewInfo(UpdateTimerListView));
+			m_updater.UpdateView();
 		}
 
 		private bool ShowTimerDialog(cUTimerItem item)
@@ -374,7 +383,7 @@ namespace MusicExtractor
 			LInifileReader reader = new LInifileReader(path);
 			reader.Read();
 			string folder = reader.GetParam(k_sectionRecorder, "defaultfolder");
-			if (folder != null)
+			if (folder != null && Directory.Exists(folder))
 			{
 				recorder.DefaultRecordFolder = folder;
 			}
@@ -383,6 +392,17 @@ namespace MusicExtractor
 			{
 				recorder.DefaultDeviceName = device;
 			}
+			// デバイスの設定は、いまも選べるものだけ戻す
+			foreach (cUDevice item in recorder.DetectableDevices.Values)
+			{
+				string quality = reader.GetParam(k_sectionDevice + item.Name, "quality");
+				string codec = reader.GetParam(k_sectionDevice + item.Name, "codec");
+				string pin = reader.GetParam(k_sectionDevice + item.Name, "inputpin");
+				item.CurrentQuality = quality != null && item.Qualities.ContainsKey(quality) ? quality : item.CurrentQuality;
+				item.CurrentCodec = codec != null && recorder.DetectableCodecs.ContainsKey(codec) ? codec : item.CurrentCodec;
+				item.CurrentInputPin = pin != null && item.InputPins.ContainsKey(pin) ? pin : item.CurrentInputPin;
+			}
+			recorder.ApplyInputPin(false);
 			ReadProperties(reader, k_sectionEditors, editors.EditorsProperty);
 			int count;
 			int.TryParse(reader.GetParam(k_sectionDictionary, "count"), out count);
@@ -405,6 +425,12 @@ namespace MusicExtractor
 			LInifileWriter writer = new LInifileWriter(path);
 			writer.AddParam(k_sectionRecorder, "defaultfolder", recorder.DefaultRecordFolder);
 			writer.AddParam(k_sectionRecorder, "defaultdevice", recorder.DefaultDeviceName);
+			foreach (cUDevice item in recorder.DetectableDevices.Values)
+			{
+				writer.AddParam(k_sectionDevice + item.Name, "quality", item.CurrentQuality);
+				writer.AddParam(k_sectionDevice + item.Name, "codec", item.CurrentCodec);
+				writer.AddParam(k_sectionDevice + item.Name, "inputpin", item.CurrentInputPin);
+			}
 			WriteProperties(writer, k_sectionEditors, editors.EditorsProperty);
 			writer.AddParam(k_sectionDictionary, "count", editors.Dictionary.Count.ToString());
 			for (int i = 0; i < editors.Dictionary.Count; i++)
@@ -468,141 +494,6 @@ namespace MusicExtractor
 					writer.AddParam(section, property.Name, value is DateTime ? ((DateTime)value).ToString("o") : Convert.ToString(value, CultureInfo.InvariantCulture));
 				}
 			}
-		}
-
-		#endregion
-
-		#region Windows フォーム デザイナで生成されたコード
-
-		private void InitializeComponent()
-		{
-			this.cptMenuStrip = new System.Windows.Forms.MenuStrip();
-			this.ctlFileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("ファイル(&F)");
-			this.ctlOpenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("編集ウインドウで開く(&O)...", null, new System.EventHandler(this.ctlOpenToolStripMenuItem_Click));
-			this.ctlAddHistoryToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("最近の録音に追加(&A)...", null, new System.EventHandler(this.ctlAddHistoryToolStripMenuItem_Click));
-			this.ctlFolderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("録音フォルダの選択(&R)...", null, new System.EventHandler(this.ctlFolderToolStripMenuItem_Click));
-			this.ctlExitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("終了(&X)", null, new System.EventHandler(this.ctlExitToolStripMenuItem_Click));
-			this.ctlSettingToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("設定(&S)");
-			this.ctlDeviceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("デバイスの設定(&D)...", null, new System.EventHandler(this.ctlDeviceToolStripMenuItem_Click));
-			this.ctlOptionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("オプション(&P)...", null, new System.EventHandler(this.ctlOptionToolStripMenuItem_Click));
-			this.ctlHelpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("ヘルプ(&H)");
-			this.ctlAboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("ひるの歌謡曲について(&A)...", null, new System.EventHandler(this.ctlAboutToolStripMenuItem_Click));
-			this.ctlDeviceComboBox = new System.Windows.Forms.ComboBox();
-			this.ctlLeftLevelMeter = new LevelMeterSample.uCLevelMeter();
-			this.ctlRightLevelMeter = new LevelMeterSample.uCLevelMeter();
-			this.ctlLevelMonitorCheckBox = new System.Windows.Forms.CheckBox();
-			this.ctlSoundMonitorCheckBox = new System.Windows.Forms.CheckBox();
-			this.ctlRecordButton = new System.Windows.Forms.Button();
-			this.ctlStopButton = new System.Windows.Forms.Button();
-			this.ctlDelayUpDown = new System.Windows.Forms.NumericUpDown();
-			this.ctlDelayButton = new System.Windows.Forms.Button();
-			this.ctlFolderLabel = new System.Windows.Forms.Label();
-			this.ctlAvailableLabel = new System.Windows.Forms.Label();
-			this.ctlHistoryListView = new System.Windows.Forms.ListView();
-			this.ctlTimerListView = new System.Windows.Forms.ListView();
-			this.ctlTimerAddButton = new System.Windows.Forms.Button();
-			this.ctlTimerEditButton = new System.Windows.Forms.Button();
-			this.ctlTimerDeleteButton = new System.Windows.Forms.Button();
-			this.cptOpenFileDialog = new System.Windows.Forms.OpenFileDialog();
-			this.cptFolderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
-			this.SuspendLayout();
-			// 
-			// cptMenuStrip
-			// 
-			this.ctlFileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-				this.ctlOpenToolStripMenuItem, this.ctlAddHistoryToolStripMenuItem, this.ctlFolderToolStripMenuItem,
-				new System.Windows.Forms.ToolStripSeparator(), this.ctlExitToolStripMenuItem });
-			this.ctlSettingToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-				this.ctlDeviceToolStripMenuItem, this.ctlOptionToolStripMenuItem });
-			this.ctlHelpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-				this.ctlAboutToolStripMenuItem });
-			this.cptMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-				this.ctlFileToolStripMenuItem, this.ctlSettingToolStripMenuItem, this.ctlHelpToolStripMenuItem });
-			// 
-			// 録音デバイスとメーター
-			// 
-			this.ctlDeviceComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.ctlDeviceComboBox.SetBounds(12, 34, 330, 20);
-			this.ctlDeviceComboBox.SelectedIndexChanged += new System.EventHandler(this.ctlDeviceComboBox_SelectedIndexChanged);
-			this.ctlLeftLevelMeter.SetBounds(12, 62, 160, 100);
-			this.ctlRightLevelMeter.SetBounds(182, 62, 160, 100);
-			this.ctlLevelMonitorCheckBox.SetBounds(12, 168, 120, 20);
-			this.ctlLevelMonitorCheckBox.Text = "レベルモニター";
-			this.ctlLevelMonitorCheckBox.CheckedChanged += new System.EventHandler(this.ctlMonitorCheckBox_CheckedChanged);
-			this.ctlSoundMonitorCheckBox.SetBounds(182, 168, 120, 20);
-			this.ctlSoundMonitorCheckBox.Text = "音声モニター";
-			this.ctlSoundMonitorCheckBox.CheckedChanged += new System.EventHandler(this.ctlMonitorCheckBox_CheckedChanged);
-			// 
-			// 録音
-			// 
-			this.ctlRecordButton.SetBounds(360, 34, 90, 28);
-			this.ctlRecordButton.Text = "録音";
-			this.ctlRecordButton.Click += new System.EventHandler(this.ctlRecordButton_Click);
-			this.ctlStopButton.SetBounds(460, 34, 90, 28);
-			this.ctlStopButton.Text = "停止";
-			this.ctlStopButton.Click += new System.EventHandler(this.ctlStopButton_Click);
-			this.ctlDelayUpDown.SetBounds(360, 72, 90, 20);
-			this.ctlDelayUpDown.Minimum = 1;
-			this.ctlDelayUpDown.Maximum = 1440;
-			this.ctlDelayUpDown.Value = 60;
-			this.ctlDelayButton.SetBounds(460, 70, 130, 24);
-			this.ctlDelayButton.Text = "録音時間(分)の変更";
-			this.ctlDelayButton.Click += new System.EventHandler(this.ctlDelayButton_Click);
-			this.ctlFolderLabel.SetBounds(360, 110, 420, 20);
-			this.ctlFolderLabel.AutoEllipsis = true;
-			this.ctlAvailableLabel.SetBounds(360, 134, 420, 20);
-			// 
-			// 最近の録音
-			// 
-			this.ctlHistoryListView.SetBounds(12, 196, 768, 150);
-			this.ctlHistoryListView.View = System.Windows.Forms.View.Details;
-			this.ctlHistoryListView.FullRowSelect = true;
-			this.ctlHistoryListView.Columns.Add("最近の録音", 220);
-			this.ctlHistoryListView.Columns.Add("開始", 140);
-			this.ctlHistoryListView.Columns.Add("終了", 140);
-			this.ctlHistoryListView.Columns.Add("デバイス", 120);
-			this.ctlHistoryListView.Columns.Add("フォルダ", 140);
-			this.ctlHistoryListView.DoubleClick += new System.EventHandler(this.ctlHistoryListView_DoubleClick);
-			// 
-			// 予約録音
-			// 
-			this.ctlTimerListView.SetBounds(12, 356, 680, 130);
-			this.ctlTimerListView.View = System.Windows.Forms.View.Details;
-			this.ctlTimerListView.FullRowSelect = true;
-			this.ctlTimerListView.Columns.Add("予約", 40);
-			this.ctlTimerListView.Columns.Add("ファイル名", 200);
-			this.ctlTimerListView.Columns.Add("日付・曜日", 120);
-			this.ctlTimerListView.Columns.Add("開始", 70);
-			this.ctlTimerListView.Columns.Add("終了", 70);
-			this.ctlTimerListView.Columns.Add("デバイス", 160);
-			this.ctlTimerListView.DoubleClick += new System.EventHandler(this.ctlTimerEditButton_Click);
-			this.ctlTimerAddButton.SetBounds(700, 356, 80, 24);
-			this.ctlTimerAddButton.Text = "追加...";
-			this.ctlTimerAddButton.Click += new System.EventHandler(this.ctlTimerAddButton_Click);
-			this.ctlTimerEditButton.SetBounds(700, 386, 80, 24);
-			this.ctlTimerEditButton.Text = "編集...";
-			this.ctlTimerEditButton.Click += new System.EventHandler(this.ctlTimerEditButton_Click);
-			this.ctlTimerDeleteButton.SetBounds(700, 416, 80, 24);
-			this.ctlTimerDeleteButton.Text = "削除";
-			this.ctlTimerDeleteButton.Click += new System.EventHandler(this.ctlTimerDeleteButton_Click);
-			this.cptOpenFileDialog.Filter = "録音ファイル (*.avi;*.wav)|*.avi;*.wav|すべてのファイル (*.*)|*.*";
-			// 
-			// fORecorderWindow
-			// 
-			this.ClientSize = new System.Drawing.Size(792, 498);
-			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-				this.ctlDeviceComboBox, this.ctlLeftLevelMeter, this.ctlRightLevelMeter, this.ctlLevelMonitorCheckBox,
-				this.ctlSoundMonitorCheckBox, this.ctlRecordButton, this.ctlStopButton, this.ctlDelayUpDown, this.ctlDelayButton,
-				this.ctlFolderLabel, this.ctlAvailableLabel, this.ctlHistoryListView, this.ctlTimerListView,
-				this.ctlTimerAddButton, this.ctlTimerEditButton, this.ctlTimerDeleteButton, this.cptMenuStrip });
-			this.MainMenuStrip = this.cptMenuStrip;
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
-			this.MaximizeBox = false;
-			this.Name = "fORecorderWindow";
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-			this.Text = Properties.Resources.Application_Name;
-			this.ResumeLayout(false);
-			this.PerformLayout();
 		}
 
 		#endregion

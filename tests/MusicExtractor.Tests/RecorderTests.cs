@@ -113,6 +113,7 @@ namespace MusicExtractor.Tests
 		public void TimerReservationRecordsWithItsOwnSettingsAndStopsByItself()
 		{
 			cUDevice tuner = m_recorder.DetectableDevices["Tuner"];
+			string ownQuality = tuner.CurrentQuality;
 			string folder = WaveFiles.NewFolder();
 			DateTime start = DateTime.Now.AddSeconds(2);
 			cUTimerItem item = new cUTimerItem();
@@ -146,6 +147,58 @@ namespace MusicExtractor.Tests
 			short[] recorded = Recorded(history);
 			Assert.InRange(recorded.Length, k_rate * 1.5, k_rate * 3);
 			Assert.All(recorded, v => Assert.Equal(0, v));
+			// デバイス自身の設定は元に戻る
+			Assert.Equal(ownQuality, tuner.CurrentQuality);
+			Assert.Equal("Line In", tuner.CurrentInputPin);
+		}
+
+		/// <summary>数秒後に始まる予約（始まるまで待つ）</summary>
+		private cUTimerItem ReserveAndWaitForStart(bool everyday, int seconds)
+		{
+			DateTime start = DateTime.Now.AddSeconds(1);
+			cUTimerItem item = new cUTimerItem();
+			item.IsOn = true;
+			item.IsEveryday = everyday;
+			item.IsFixday = !everyday;
+			item.FixDate = start.Date;
+			item.StartTime = start.TimeOfDay;
+			item.StopTime = start.TimeOfDay + TimeSpan.FromSeconds(seconds);
+			item.FileName = "予約";
+			item.IsDefaultFolder = true;
+			item.FolderName = m_records;
+			item.DeviceName = "Tuner";
+			item.InputPin = "Line In";
+			item.Quality = m_recorder.DetectableDevices["Tuner"].CurrentQuality;
+			item.Codec = m_recorder.DetectableDevices["Tuner"].CurrentCodec;
+			m_recorder.TimerReserves.Add(item);
+			m_recorder.UpdateTimerCoordinator();
+			Pump(5, () => item.IsRecording);
+			Assert.True(item.IsRecording);
+			return item;
+		}
+
+		[Fact]
+		public void UserRecordingDuringATimerRecordingKeepsOneCoordinator()
+		{
+			cUTimerItem item = ReserveAndWaitForStart(false, 2);
+			m_recorder.StartRecordUser("Radio", TimeSpan.FromMinutes(10));
+			Pump(5, () => !item.IsRecording);
+			Assert.False(item.IsRecording);
+
+			m_recorder.UpdateTimerCoordinator();
+		}
+
+		[Fact]
+		public void EditingReservationsWhileOneRecordsKeepsThatRecording()
+		{
+			cUTimerItem item = ReserveAndWaitForStart(true, 3);
+			Pump(0.5);
+			m_recorder.UpdateTimerCoordinator();
+			Pump(5, () => !item.IsRecording);
+			Pump(1.5);
+
+			cUHistoryItem history = m_recorder.RecordHistories.Single(h => h.DeviceName == "Tuner");
+			Assert.InRange(Recorded(history).Length / 2, k_rate * 2.5, k_rate * 4);
 		}
 	}
 }

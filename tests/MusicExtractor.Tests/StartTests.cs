@@ -213,6 +213,9 @@ namespace MusicExtractor.Tests
 				cOEditors editors = new cOEditors();
 				Start(editors);
 				recorder.DefaultRecordFolder = folder;
+				cUDevice device = recorder.DetectableDevices.Values.First();
+				device.CurrentQuality = device.Qualities.Keys.Last();
+				device.CurrentInputPin = device.InputPins.Keys.Last();
 				editors.EditorsProperty.ShutdownType = cUEditorsProperty.Shutdown.Standby;
 				editors.EditorsProperty.ExtractThreshold = -50;
 				editors.ExecuteAddDictionary("ひるの歌", "歌手");
@@ -232,6 +235,9 @@ namespace MusicExtractor.Tests
 				Start(editors);
 				fORecorderWindow.ReadSettings(recorder, editors, path);
 				Assert.Equal(folder, recorder.DefaultRecordFolder);
+				cUDevice device = recorder.DetectableDevices.Values.First();
+				Assert.Equal(device.Qualities.Keys.Last(), device.CurrentQuality);
+				Assert.Equal(device.InputPins.Keys.Last(), device.CurrentInputPin);
 				Assert.Equal(cUEditorsProperty.Shutdown.Standby, editors.EditorsProperty.ShutdownType);
 				Assert.Equal(-50, editors.EditorsProperty.ExtractThreshold);
 				Assert.Equal("歌手", editors.Dictionary.Single()[1]);
@@ -244,6 +250,25 @@ namespace MusicExtractor.Tests
 			}
 		}
 	
+		[Fact]
+		public void KeptFolderThatIsGoneFallsBackToTheDefault()
+		{
+			string path = Path.Combine(WaveFiles.NewFolder(), "MusicExtractor.ini");
+			string folder = WaveFiles.NewFolder();
+			using (cUHddRecorder recorder = new cUHddRecorder())
+			{
+				recorder.DefaultRecordFolder = folder;
+				fORecorderWindow.WriteSettings(recorder, Started(), path);
+			}
+			Directory.Delete(folder);
+			using (cUHddRecorder recorder = new cUHddRecorder())
+			{
+				string defaultFolder = recorder.DefaultRecordFolder;
+				fORecorderWindow.ReadSettings(recorder, Started(), path);
+				Assert.Equal(defaultFolder, recorder.DefaultRecordFolder);
+			}
+		}
+
 		[Fact]
 		public void ShutdownEventActsOnTheShutdownOption()
 		{

@@ -21,6 +21,7 @@ namespace MusicExtractor
 		public fUProgressDialog()
 		{
 			InitializeComponent();
+			Text = Properties.Resources.Application_Name;
 		}
 
 		/// <summary>
@@ -116,7 +117,6 @@ namespace MusicExtractor
 			this.Name = "fUProgressDialog";
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-			this.Text = "ひるの歌謡曲";
 			this.TopMost = true;
 			this.ResumeLayout(false);
 		}

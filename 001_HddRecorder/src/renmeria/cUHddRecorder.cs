@@ -432,7 +432,7 @@ namespace MusicExtractor
 			{
 				foreach (cUTimerItem work in _timerReserves)
 				{
-					if (item.MyTimerReserve == work)
+					if (item.MyTimerReserve == work && !removeCoords.Contains(item))
 					{
 						removeCoords.Add(item);
 						break;
@@ -482,7 +482,7 @@ namespace MusicExtractor
 			cUDevice detectableDevice; cUCodec detectableCodec; cUCoordinator coordinator;
 			foreach (cUTimerItem reserve in _timerReserves)
 			{
-				if (_detectableDevices.ContainsKey(reserve.DeviceName))
+				if (_detectableDevices.ContainsKey(reserve.DeviceName) && !coords.Exists(item => item.MyTimerReserve == reserve))
 				{
 					detectableDevice = _detectableDevices[reserve.DeviceName].Clone();
 					detectableDevice.CurrentInputPin = reserve.InputPin;

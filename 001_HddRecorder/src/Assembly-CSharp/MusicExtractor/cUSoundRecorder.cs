@@ -186,6 +186,7 @@ namespace MusicExtractor
 				m_recordMode = RecordMode.SoundLevelRecord;
 				break;
 			case RecordMode.NoSoundLevelNoRecord:
+				StopGraph();
 				SoundGraph();
 				m_recordMode = RecordMode.SoundLevelNoRecord;
 				break;
