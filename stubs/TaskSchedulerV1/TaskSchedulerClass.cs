@@ -292,7 +292,7 @@ namespace MusicExtractor.TaskSchedulers.Interop
 
         #region 予定時刻
 
-        /// <summary>The times the stored triggers fire in [begin, end], earliest first.</summary>
+        /// <summary>The times the stored triggers fire in [begin, end], earliest first: each trigger is counted up to max, then they are merged.</summary>
         private List<DateTime> RunTimes(DateTime begin, DateTime end, int max)
         {
             List<DateTime> times = new List<DateTime>();
@@ -309,12 +309,19 @@ namespace MusicExtractor.TaskSchedulers.Interop
                 }
                 DateTime last = (t.Flags & TriggerFlags.HasEndDate) != 0 ? t.EndDate.AddDays(1) : DateTime.MaxValue.Date;
                 DateTime start = t.StartDateTime;
-                for (DateTime day = start.Date; day <= end.Date && day < last && times.Count < max * 2 + 1; day = day.AddDays(1))
+                // a firing repeats every WatchInterval while TaskDuration lasts
+                int repeats = t.WatchInterval > TimeSpan.Zero ? Math.Max(1, (int)Math.Ceiling(t.TaskDuration.TotalMinutes / t.WatchInterval.TotalMinutes)) : 1;
+                int count = 0;
+                for (DateTime day = start.Date; day <= end.Date && day < last && count < max; day = day.AddDays(1))
                 {
-                    DateTime time = day + start.TimeOfDay;
-                    if (time >= begin && time <= end && time >= start && Fires(t, start, day))
+                    for (int k = 0; k < repeats && count < max && Fires(t, start, day); k++)
                     {
-                        times.Add(time);
+                        DateTime time = day + start.TimeOfDay + TimeSpan.FromTicks(t.WatchInterval.Ticks * k);
+                        if (time >= begin && time <= end && time >= start)
+                        {
+                            times.Add(time);
+                            count++;
+                        }
                     }
                     if (t.TriggerType == TriggerType.Once || t.TriggerType > TriggerType.MonthlyDayOfWeek)
                     {

@@ -1,11 +1,13 @@
 /* Stand-in for mp3infp.dll (an ELF shared object under the DLL's name): the six functions the
  * program calls. It recognises WAV and AVI files by content and writes the values set (INAM,
  * IART, ...) as a RIFF 'LIST' 'INFO' chunk at the end of the file; an earlier INFO list becomes
- * JUNK. Strings are stored as the program hands them over (UTF-8 under Mono). MP3 files are
+ * JUNK. The program hands over ANSI strings, which Mono makes UTF-8; the values are stored in
+ * CP932 (Shift_JIS), the ANSI code page of the program's Japanese Windows host. MP3 files are
  * outside what the program's codecs produce and are reported as unknown. */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <iconv.h>
 
 #define FILE_UNKNOWN 0
 #define FILE_WAV 2
@@ -62,6 +64,21 @@ int mp3infp_SetConf(const char *tag, const char *value)
     return 1;
 }
 
+/* UTF-8 to CP932; a character CP932 lacks becomes '?' */
+static char *to_cp932(const char *text)
+{
+    size_t in = strlen(text), out = in * 4 + 1;
+    char *result = calloc(out, 1), *source = (char *)text, *target = result;
+    iconv_t cd = iconv_open("CP932//TRANSLIT", "UTF-8");
+    if (cd == (iconv_t)-1) {
+        strcpy(result, text);
+        return result;
+    }
+    iconv(cd, &source, &in, &target, &out);
+    iconv_close(cd);
+    return result;
+}
+
 int mp3infp_SetValue(const char *name, const char *value)
 {
     int i;
@@ -78,7 +95,7 @@ int mp3infp_SetValue(const char *name, const char *value)
     } else {
         free(s_values[i]);
     }
-    s_values[i] = strdup(value == NULL ? "" : value);
+    s_values[i] = to_cp932(value == NULL ? "" : value);
     return 1;
 }
 

@@ -109,8 +109,8 @@ namespace MusicExtractor.Tests
 			manipulator.AdoptList[0].VocalName = "歌手";
 			short[] plain = Extract(manipulator, Path.Combine(folder, "plain"), false, cUEditItem.Fade.None);
 			string extracted = Path.Combine(folder, "plain", "ひるの歌(歌手).avi");
-			Assert.Equal("ひるの歌\0", System.Text.Encoding.UTF8.GetString(WaveFiles.Chunk(extracted, "INAM", "INFO")));
-			Assert.Equal("歌手\0", System.Text.Encoding.UTF8.GetString(WaveFiles.Chunk(extracted, "IART", "INFO")));
+			Assert.Equal("ひるの歌\0", System.Text.Encoding.GetEncoding(932).GetString(WaveFiles.Chunk(extracted, "INAM", "INFO")));
+			Assert.Equal(System.Text.Encoding.GetEncoding(932).GetBytes("歌手\0"), WaveFiles.Chunk(extracted, "IART", "INFO"));
 			int first = 19 * k_rate / 10 * 2;
 			Assert.Equal(51 * k_rate / 10 * 2, plain.Length);
 			Assert.Equal(source.Skip(first).Take(plain.Length), plain);

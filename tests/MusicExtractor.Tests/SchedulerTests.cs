@@ -214,6 +214,34 @@ namespace MusicExtractor.Tests
 			Assert.Equal(2, task.GetRunTimes(new DateTime(2026, 12, 9), new DateTime(2026, 12, 31), 2).Length);
 			Assert.Throws<ArgumentOutOfRangeException>(() => task.GetRunTimes(0));
 
+			// 終わりのない予定は、どのトリガーからも早い順に
+			DateTime tomorrow = DateTime.Today.AddDays(1);
+			Task several = new V1TaskScheduler().CreateTask("いくつも");
+			foreach (double hour in new[] { 6.5, 12, 21 })
+			{
+				TaskTrigger daily = new TaskTrigger(tomorrow.AddHours(hour));
+				daily.SetAsDaily(1);
+				several.CreateTrigger(daily);
+			}
+			Assert.Equal(new[] { 6.5, 12, 21, 30.5, 36 }.Select(h => tomorrow.AddHours(h)), several.GetRunTimes(5));
+			TaskTrigger later = new TaskTrigger(tomorrow.AddDays(9));
+			later.SetAsDaily(1);
+			TaskTrigger soon = new TaskTrigger(tomorrow.AddHours(1));
+			soon.SetAsOnce();
+			Task two = new V1TaskScheduler().CreateTask("二つ");
+			two.CreateTrigger(later);
+			two.CreateTrigger(soon);
+			Assert.Equal(tomorrow.AddHours(1), two.GetNextRunTime());
+
+			// 繰り返しは継続時間のあいだ
+			TaskTrigger repeated = new TaskTrigger(tomorrow.AddHours(9));
+			repeated.SetAsDaily(1);
+			repeated.TaskDuration = TimeSpan.FromHours(2);
+			repeated.WatchInterval = TimeSpan.FromMinutes(30);
+			Task repeating = new V1TaskScheduler().CreateTask("繰り返し");
+			repeating.CreateTrigger(repeated);
+			Assert.Equal(new[] { 9, 9.5, 10, 10.5 }.Select(h => tomorrow.AddHours(h)), repeating.GetRunTimes(tomorrow, tomorrow.AddHours(23)));
+
 			DateTime next = task.GetNextRunTime();
 			Assert.True(next > DateTime.Now);
 			Assert.Equal(new DateTime(1, 1, 1), SystemTimeClass.MinValue.ToDateTime());
