@@ -30,7 +30,7 @@ namespace MusicExtractor
 
         private void m_executeTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            if (_myHistory.StartTime != _myHistory.StopTime)
+            if (_myHistory != null && _myHistory.StartTime != _myHistory.StopTime)
             {
                 if (_active)
                 {
@@ -57,7 +57,10 @@ namespace MusicExtractor
                             {
                                 m_executeTimer.Stop();
                                 RecordStatus(this, new RecordStatusEventArgs(RecordStatusEventArgs.RecordStatus.Start));
-                                m_executeTimer.Start();
+                                if (m_executeTimer != null)
+                                {
+                                    m_executeTimer.Start();
+                                }
                             }
                         }
                     }

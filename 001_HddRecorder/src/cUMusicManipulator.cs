@@ -45,7 +45,7 @@ namespace MusicExtractor {
 
             // player‚©‚ç‚ÌƒCƒxƒ“ƒg‚ðŽó‚¯Žæ‚é‚½‚ß‚ÉForm‚ð“¯Šúã‚É“ü‚ê‚æ‚¤‚Æ‚·‚é
             m_synchronizingObject = new Form();
-            m_synchronizingObject.CreateGraphics();
+            m_synchronizingObject.CreateGraphics().Dispose();
 
             if (cUPathUtility.AttributeExist(_filePath)) {
                 ReadAttribute();
@@ -188,7 +188,7 @@ namespace MusicExtractor {
                         // Normalize
                         int peak = short.MinValue;
                         if (normalizeEach) {
-                            for (int j = item.StartTime; j <= item.StopTime; j++) {
+                            for (int j = startIndex; j <= stopIndex && j < _peakData.Length; j++) {
                                 peak = peak > _peakData[j] ? peak : _peakData[j];
                             }
                         }
@@ -255,9 +255,11 @@ namespace MusicExtractor {
                 return !m_cancel;
             }
             finally {
-                m_analysis.Percentage -= new PercentageEventHandler(analysis_Percentage);
-                m_analysis.Dispose();
-                m_analysis = null;
+                if (m_analysis != null) {
+                    m_analysis.Percentage -= new PercentageEventHandler(analysis_Percentage);
+                    m_analysis.Dispose();
+                    m_analysis = null;
+                }
             }
         }
 
@@ -615,7 +617,7 @@ namespace MusicExtractor {
         public void StartPeakSearchForword(int threshold) {
             if (IsExtractMode() && _peakData != null) {
                 int currentTime = _targetItem.StartTime;
-                for (int i = currentTime + 1; i < _targetItem.StopTime; i++) {
+                for (int i = currentTime + 1; i < _targetItem.StopTime && i + 1 < _peakData.Length; i++) {
                     if (threshold > _peakData[i] && threshold <= _peakData[i + 1]) {
                         _targetItem.StartTime = i;
                         return;
@@ -938,7 +940,7 @@ namespace MusicExtractor {
         public int CreateNoiseFloorValue() {
             if (_peakData != null) {
                 int value = _peakData[0];
-                for (int i = 0; i < _peakData.Length - 1; i++) {
+                for (int i = 0; i < _peakData.Length; i++) {
                     value = Math.Min(value, _peakData[i]);
                 }
                 return value;
@@ -1053,6 +1055,7 @@ namespace MusicExtractor {
         }
 
         private int SearchMinimumPosition(int startPos) {
+            startPos = Math.Max(0, Math.Min(startPos, _peakData.Length - 1));
             int prevStart = startPos < 2 ? 0 : startPos - 2;
             int nextStart = startPos > _peakData.Length - 3 ? _peakData.Length - 1 : startPos + 2;
             int minValue = _peakData[startPos];

@@ -325,12 +325,12 @@ namespace MusicExtractor
                 int displayWidth = GetDisplayWidth() + k_borderWidth;
 
                 // 時間表示部の背景
-                g.FillRectangle(new SolidBrush(SystemColors.ControlLightLight),
-                    indexStart * k_tickSpace,
-                    displayHeight - k_labalSpace, indexStop * k_tickSpace, displayHeight);
+                g.FillRectangle(SystemBrushes.ControlLightLight,
+                    0,
+                    displayHeight - k_labalSpace, (indexStop - indexStart) * k_tickSpace, displayHeight);
 
-                System.Drawing.Pen tickPen = new System.Drawing.Pen(SystemColors.ControlDark);
-                System.Drawing.Pen tickEndPen = new System.Drawing.Pen(SystemColors.ControlDarkDark);
+                System.Drawing.Pen tickPen = SystemPens.ControlDark;
+                System.Drawing.Pen tickEndPen = SystemPens.ControlDarkDark;
 
                 for (int i = indexStart; i <= indexStop; i++)
                 {
@@ -344,7 +344,7 @@ namespace MusicExtractor
                         string timeLabel = time.ToString();
 
                         Point locPoint = new Point(dispIndex * k_tickSpace + 2, displayHeight - k_labalSpace + 2);
-                        g.DrawString(timeLabel, Font, new SolidBrush(SystemColors.ControlText), locPoint);
+                        g.DrawString(timeLabel, Font, SystemBrushes.ControlText, locPoint);
                     }
                     else if (i % k_tickLabelSubSpace == 0)
                     {
@@ -422,14 +422,14 @@ namespace MusicExtractor
                 locPointShadow[locPointShadow.Length - 1].Y = locPointSelect[locPointShadow.Length - 1].Y;
 
                 // オブジェクトの描画
-                g.FillPolygon(new SolidBrush(Color.Blue), locPointShadow);
-                g.FillPolygon(new SolidBrush(Color.SkyBlue), locPointSelect);
+                g.FillPolygon(Brushes.Blue, locPointShadow);
+                g.FillPolygon(Brushes.SkyBlue, locPointSelect);
 
                 // 目盛りの描画
                 DrawTick(g);
 
                 // ウェーブの上縁のみをペンで書き込む
-                g.DrawLines(new Pen(SystemColors.ControlText), locPoint);
+                g.DrawLines(SystemPens.ControlText, locPoint);
             }
         }
 
@@ -448,15 +448,15 @@ namespace MusicExtractor
             }
 
             // カーソル
-            if (_marker > 0 && _marker >= idxStart && _marker <= idxStop)
+            if (m_data != null && _marker > 0 && _marker >= idxStart && _marker <= idxStop)
             {
                 int displayHeight = GetDisplayHeight() + k_borderWidth;
                 int locIndex = (_marker - idxStart) * k_tickSpace;
-                g.DrawLine(new Pen(Color.Red), locIndex, displayHeight - k_labalSpace, locIndex, displayHeight);
+                g.DrawLine(Pens.Red, locIndex, displayHeight - k_labalSpace, locIndex, displayHeight);
 
                 int locData = m_data[_marker] * (displayHeight - k_labalSpace) / m_maxDB;
-                g.DrawLine(new Pen(Color.Red), locIndex - 3, locData, locIndex + 3, locData);
-                g.DrawLine(new Pen(Color.Red), locIndex, locData - 3, locIndex, locData + 3);
+                g.DrawLine(Pens.Red, locIndex - 3, locData, locIndex + 3, locData);
+                g.DrawLine(Pens.Red, locIndex, locData - 3, locIndex, locData + 3);
             }
         }
 
@@ -476,6 +476,7 @@ namespace MusicExtractor
                 // 背景エリア
                 Brush seleBrush = new SolidBrush(Color.FromArgb(64, SystemColors.Highlight));
                 g.FillRectangle(seleBrush, dispStart, 0, dispStop - dispStart + 1, displayHeight);
+                seleBrush.Dispose();
             }
         }
 
@@ -499,7 +500,10 @@ namespace MusicExtractor
                     {
                         int displayHeight = GetDisplayHeight() + k_borderWidth;
                         int locIndex = (m_connectIndex[i] - idxStart) * k_tickSpace;
-                        g.DrawLine(new Pen(Color.Orange, 2), locIndex, 0, locIndex, displayHeight);
+                        using (Pen connectPen = new Pen(Color.Orange, 2))
+                        {
+                            g.DrawLine(connectPen, locIndex, 0, locIndex, displayHeight);
+                        }
                     }
                 }
             }
@@ -540,7 +544,7 @@ namespace MusicExtractor
             else if (index > idxStop)
             {
                 int idxMax = m_data.Length + k_scrollLargeChange - GetIndexWidth();
-                if (idxStop > idxMax)
+                if (index - GetIndexWidth() > idxMax)
                 {
                     m_hScrollBar.Value = idxMax / GetResolution();
                 }

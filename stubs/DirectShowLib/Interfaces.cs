@@ -170,6 +170,7 @@ namespace DirectShowLib
     {
         int ShowDialog(VfwCompressDialogs iDialog, IntPtr hwnd);
         int SetState(IntPtr pState, int cbState);
+        int GetState(IntPtr pState, ref int pcbState);
     }
 
     public interface ISpecifyPropertyPages

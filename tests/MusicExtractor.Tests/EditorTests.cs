@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -49,6 +50,12 @@ namespace MusicExtractor.Tests
 			manipulator.ExtractItems(-45, 3);
 			Assert.Equal(new[] { 19, 99 }, manipulator.ExtractList.Select(i => i.StartTime));
 			Assert.Equal(new[] { 70, 140 }, manipulator.ExtractList.Select(i => i.StopTime));
+
+			// 終わりを録音の終わりまで伸ばした項目の先頭を前へ探しても、データの外は読まない
+			manipulator.SetTergetFromExtract(1);
+			manipulator.SetStopTime(manipulator.PeakData.Length);
+			manipulator.StartPeakSearchForword(-45);
+			Assert.Equal(99, manipulator.ExtractList[1].StartTime);
 
 			manipulator.ExtractItems(-45, 5);
 			Assert.Equal(new[] { 19 }, manipulator.ExtractList.Select(i => i.StartTime));
@@ -120,6 +127,11 @@ namespace MusicExtractor.Tests
 			Assert.Equal(Math.Round(source[first + 10001] * gain), normalized[10001], 0);
 			Assert.InRange(normalized.Max() - source.Skip(first).Take(plain.Length).Max() * gain, -1, 1);
 
+			// 終わりが録音の終わりの項目も曲ごとに正規化できる
+			manipulator.AdoptList[0].StopTime = manipulator.PeakData.Length;
+			Assert.Equal(141 * k_rate / 10 * 2, Extract(manipulator, Path.Combine(folder, "toend"), true, cUEditItem.Fade.None).Length);
+			manipulator.AdoptList[0].StopTime = 70;
+
 			short[] faded = Extract(manipulator, Path.Combine(folder, "faded"), false, cUEditItem.Fade.InOut);
 			int middle = faded.Length / 2;
 			Assert.Equal(0, faded[0]);
@@ -162,6 +174,28 @@ namespace MusicExtractor.Tests
 			Assert.InRange((DateTime.Now - begin).TotalSeconds, 0.9, 2.5);
 			Assert.InRange(last, 1.9, 2.95);
 			manipulator.Dispose();
+		}
+
+		[Fact]
+		public void VolumeMapMarkerAndDragStayInsideTheData()
+		{
+			uCVolumeMap map = new uCVolumeMap();
+			map.Size = new System.Drawing.Size(800, 200);
+			MethodInfo paint = typeof(uCVolumeMap).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance);
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(800, 200))
+			using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
+			{
+				// データの前のマーカー
+				map.Marker = 5;
+				paint.Invoke(map, new object[] { new PaintEventArgs(g, map.ClientRectangle) });
+
+				// 右の枠の遥か先までのドラッグ
+				map.SetData(Enumerable.Repeat(-20, 1000).ToArray());
+				map.SetDragForScroll(5000);
+				Assert.Equal(1000 + 100, map.GetIndexStart() + map.GetIndexWidth());
+				paint.Invoke(map, new object[] { new PaintEventArgs(g, map.ClientRectangle) });
+			}
+			map.Dispose();
 		}
 
 		[Fact]
@@ -242,6 +276,11 @@ namespace MusicExtractor.Tests
 			Assert.Equal(49, second.AdoptList[0].StartTime);
 			second.AutoSyncronise(-45);
 			Assert.Equal(49, second.AdoptList[0].StartTime);
+
+			// 終わりが録音の外へ出る同期は録音の終わりで止まる
+			second.ManualSyncronise(150);
+			Assert.Equal(150, second.AdoptList[0].StartTime);
+			Assert.Equal(second.PeakData.Length - 1, second.AdoptList[0].StopTime);
 			second.Dispose();
 		}
 	}

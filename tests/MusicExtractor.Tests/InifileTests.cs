@@ -29,6 +29,8 @@ namespace MusicExtractor.Tests
 			Assert.Equal("ひるの歌謡曲＝テスト", reader.GetParam("attribute", "MUSICTITLE"));
 			Assert.Equal(volumes, reader.GetSBytes("volumedata", "volumearray"));
 			Assert.Null(reader.GetBytes("volumedata", "empty"));
+			Assert.Null(reader.GetBytes("volumedata", "missing"));
+			Assert.Null(reader.GetSBytes("volumedata", "missing"));
 			Assert.Null(reader.GetParam("nosection", "musictitle"));
 			File.Delete(path);
 		}

@@ -129,6 +129,13 @@ namespace MusicExtractor.Tests
 			item.Quality = tuner.Qualities.Values.First(q => q.Channels == 1 && q.BitsPerSample == 16).Name;
 			item.Codec = tuner.CurrentCodec;
 			m_recorder.TimerReserves.Add(item);
+			// 先の予約が二つ（遅い方から）：目覚めは早い方の10分前
+			DateTime sooner = DateTime.Today.AddDays(1).AddHours(12);
+			foreach (DateTime day in new[] { sooner.AddDays(1), sooner })
+			{
+				m_recorder.TimerReserves.Add(new cUTimerItem { IsOn = true, IsFixday = true, FixDate = day.Date, StartTime = day.TimeOfDay, StopTime = day.TimeOfDay + TimeSpan.FromMinutes(30),
+					FileName = "先", FolderName = folder, DeviceName = "Tuner", InputPin = "Line In", Quality = ownQuality, Codec = tuner.CurrentCodec });
+			}
 			m_recorder.UpdateTimerCoordinator();
 			int statuses = 0;
 			m_recorder.RecordStatus += (s, e) => statuses++;
@@ -141,7 +148,7 @@ namespace MusicExtractor.Tests
 			Assert.Equal(folder, history.FolderName);
 			Assert.Equal("ひるの歌謡曲-" + start.ToString("yyyyMMdd") + ".avi", history.FileName);
 			Assert.False(item.IsOn);
-			Assert.NotNull(shutdown);
+			Assert.Equal(sooner.AddMinutes(-10), shutdown.Date);
 			byte[] format = WaveFiles.Chunk(Path.Combine(folder, history.FileName), "strf");
 			Assert.Equal(1, BitConverter.ToInt16(format, 2));
 			short[] recorded = Recorded(history);
@@ -150,6 +157,26 @@ namespace MusicExtractor.Tests
 			// デバイス自身の設定は元に戻る
 			Assert.Equal(ownQuality, tuner.CurrentQuality);
 			Assert.Equal("Line In", tuner.CurrentInputPin);
+		}
+
+		[Fact]
+		public void DeviceDialogShowsAndKeepsEachPinsOwnValues()
+		{
+			fUDeviceSetupDialog dialog = new fUDeviceSetupDialog(m_recorder);
+			Func<string, object> field = name => typeof(fUDeviceSetupDialog).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dialog);
+			TrackBar volume = (TrackBar)field("ctlPinVolumeTrackBar");
+			ComboBox pins = (ComboBox)field("ctlInputPinComboBox");
+			Assert.Equal("Line In", pins.Text);
+			volume.Value = 5;
+			typeof(fUDeviceSetupDialog).GetMethod("ctlPinVolumeTrackBar_Scroll", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dialog, new object[] { volume, EventArgs.Empty });
+
+			pins.SelectedItem = "Microphone";
+			Assert.Equal(volume.Maximum, volume.Value);
+			cUDevice radio = ((System.Collections.Generic.Dictionary<string, cUDevice>)field("m_detectableDevices"))["Radio"];
+			Assert.Equal(1.0, radio.InputPins["Microphone"].PinInput.MixLevel);
+			Assert.Equal(0.25, radio.InputPins["Line In"].PinInput.MixLevel);
+			dialog.Dispose();
+			m_recorder.MonitorPlay = string.Empty;
 		}
 
 		/// <summary>数秒後に始まる予約（始まるまで待つ）</summary>

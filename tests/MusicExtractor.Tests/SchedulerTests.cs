@@ -65,6 +65,24 @@ namespace MusicExtractor.Tests
 
 			Write(new cUTaskSchedulerV2(1, "", ""));
 			Assert.Empty(Directory.GetFiles(folder));
+
+			// サービスに繋がらなければ、そう伝える
+			string shown = null;
+			EventHandler close = (s, e) =>
+			{
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToArray())
+				{
+					shown = box.Text;
+					box.DialogResult = DialogResult.OK;
+				}
+			};
+			string blocked = Path.Combine(m_state, "ファイル");
+			File.WriteAllText(blocked, "");
+			Environment.SetEnvironmentVariable("STUB_STATE", blocked);
+			Application.Idle += close;
+			Write(new cUTaskSchedulerV2(1, "", ""), Reserves());
+			Application.Idle -= close;
+			Assert.Equal(Properties.Resources.Application_Name, shown);
 		}
 
 		[Fact]
@@ -159,6 +177,14 @@ namespace MusicExtractor.Tests
 			Assert.False(scheduler.DeleteTask("ない"));
 			Assert.Throws<ArgumentNullException>(() => { scheduler.CreateTask(null); });
 			Assert.Throws<ArgumentNullException>(() => read.Comment = null);
+			Assert.Equal("accountName", Assert.Throws<ArgumentException>(() => read.SetAccount("", "パスワード")).ParamName);
+
+			// 作業フォルダは決めたとおりに読む（決めていなければ空）
+			Task bare = scheduler.CreateTask("作業フォルダなし");
+			Assert.Equal("", bare.WorkingDirectory);
+			bare.WorkingDirectory = "logs";
+			Assert.Equal("logs", bare.WorkingDirectory);
+			scheduler.DeleteTask("作業フォルダなし");
 			Assert.True(scheduler.DeleteTask("テスト"));
 			Assert.Empty(scheduler.GetTaskNames());
 		}
@@ -169,6 +195,12 @@ namespace MusicExtractor.Tests
 			Task task = new V1TaskScheduler().CreateTask("トリガ");
 			TaskTrigger daily = new TaskTrigger(new DateTime(2026, 12, 9, 6, 30, 0));
 			daily.SetAsDaily(2);
+			Assert.Equal(DateTime.MinValue, daily.EndDate);
+			TaskTrigger wide = new TaskTrigger(new DateTime(2026, 12, 9, 6, 30, 0));
+			wide.SetAsDaily(40000);
+			Assert.Equal(40000, wide.GetAsDaily().DaysInterval);
+			wide.SetAsWeekly(40000, DaysOfWeek.Monday);
+			Assert.Equal(40000, wide.GetAsWeekly().WeeksInterval);
 			Assert.Equal(0, task.CreateTrigger(daily));
 			daily.SetAsOnce();
 			Assert.Equal(TriggerType.Daily, task.GetTrigger(0).TriggerType);
@@ -258,6 +290,16 @@ namespace MusicExtractor.Tests
 			SystemTimeClass time = (SystemTimeClass)Marshal.PtrToStructure(handle.AddrOfPinnedObject(), typeof(SystemTimeClass));
 			handle.Free();
 			Assert.True(time.IsInvalid);
+		}
+
+		[Fact]
+		public void StringWrittenWithoutCharSetIsReadBackAsAnsi()
+		{
+			using (CoTaskMem mem = new CoTaskMem(16))
+			{
+				Assert.Equal(4, mem.Write("abc", CharSet.None, 0));
+				Assert.Equal("abc", mem.ReadString(CharSet.None, 0));
+			}
 		}
 	}
 }

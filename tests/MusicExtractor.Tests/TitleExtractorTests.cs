@@ -91,6 +91,16 @@ namespace MusicExtractor.Tests
 
 				((Button)Field(window, "ctlOKButton")).PerformClick();
 				Assert.Equal(new[] { "川の流れのように/美空ひばり", "天城越え/石川さゆり" }, Adopted(editor));
+
+				// 実行ファイルだけのスクリプトは直接動かし、パイプに収まらない出力も読む
+				File.Delete(Path.Combine(folder, "番組表.vbs"));
+				string exe = Path.Combine(folder, "番組表.exe");
+				File.WriteAllText(exe, "#!/bin/sh\nfor i in $(seq 1 5000); do printf '曲%d(歌手 %s)\\r\\n' $i $1; done\n");
+				System.Diagnostics.Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
+				window.ExecuteTergetEditorWindow(editor);
+				Assert.Equal(5000, Titles(window).Count);
+				Assert.Equal("曲1(歌手 Extract)", Titles(window)[0]);
+				Assert.Empty(m_messages);
 				editor.Close();
 				window.Dispose();
 			}
@@ -162,12 +172,25 @@ namespace MusicExtractor.Tests
 				Assert.Single(m_messages);
 
 				Directory.CreateDirectory(folder);
-				File.WriteAllText(Path.Combine(folder, "musicline.html"), "<html><body><p>この放送をシェア</p><a href=\"x\">詳細を見る 12月9日</a>\n"
-					+ "「オープニング」番組（NHK）「川の流れのように」美空ひばり（作詞：秋元康）「津軽海峡・冬景色」石川さゆり（作曲）「エンディング」番組（NHK）"
+				// 日の字が見出しの前にもあり、（ のない歌手もいる
+				File.WriteAllText(Path.Combine(folder, "musicline.html"), "<html><body><p>この放送をシェア</p><a href=\"x\">日曜版 詳細を見る 12月9日</a>\n"
+					+ "「オープニング」番組（NHK）「川の流れのように」美空ひばり（作詞：秋元康）「津軽海峡・冬景色」石川さゆり（作曲）「天城越え」石川さゆり「エンディング」番組（NHK）"
 					+ "<p>ご意見・お問い合わせ</p></body></html>", Encoding.UTF8);
 				fUTitleExtractorWindow window = (fUTitleExtractorWindow)Field(editors, "m_titleExtractor");
 				window.ExecuteTergetEditorWindow(editor);
-				Assert.Equal(new[] { "川の流れのように(美空ひばり)", "津軽海峡･冬景色(石川さゆり)" }, Titles(window));
+				Assert.Equal(new[] { "川の流れのように(美空ひばり)", "津軽海峡･冬景色(石川さゆり)", "天城越え(石川さゆり)" }, Titles(window));
+				Assert.Single(m_messages);
+
+				// その日の番組に曲がない
+				File.WriteAllText(Path.Combine(folder, "musicline.html"), "<p>この放送をシェア</p>詳細を見る 12月9日<p>ご意見・お問い合わせ</p>", Encoding.UTF8);
+				window.ExecuteTergetEditorWindow(editor);
+				Assert.Empty(Titles(window));
+				Assert.Single(m_messages);
+
+				// 終わりの目印のないページ
+				File.WriteAllText(Path.Combine(folder, "musicline.html"), "<p>この放送をシェア</p>詳細を見る 12月9日「天城越え」石川さゆり", Encoding.UTF8);
+				window.ExecuteTergetEditorWindow(editor);
+				Assert.Equal(2, m_messages.Count);
 				editor.Close();
 				window.Dispose();
 			}

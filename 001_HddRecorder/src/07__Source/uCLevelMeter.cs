@@ -110,21 +110,23 @@ namespace LevelMeterSample
 
             //ピーク警告表示
             if(Level>=-2.5)
-                g.DrawRectangle(new Pen(Color.Red,2),tRect);
+                using(Pen tPeakPen=new Pen(Color.Red,2))
+                    g.DrawRectangle(tPeakPen,tRect);
 
             //プルス|マイナスの割り当て
             Rectangle tPosiRect=new Rectangle(tCenter.X - lLargeRadius,tCenter.Y - lLargeRadius,lLargeRadius * 2,lLargeRadius * 2);
-            g.FillPie(new SolidBrush(Color.Red),tPosiRect,-30,-6);
-            g.FillPie(new SolidBrush(Color.Yellow),tPosiRect,-36,-6);
-            g.FillPie(new SolidBrush(Color.Green),tPosiRect,-42,-108);
+            g.FillPie(Brushes.Red,tPosiRect,-30,-6);
+            g.FillPie(Brushes.Yellow,tPosiRect,-36,-6);
+            g.FillPie(Brushes.Green,tPosiRect,-42,-108);
 
             Rectangle tNegaRect=new Rectangle(tCenter.X - lSmallRadius, tCenter.Y - lSmallRadius, lSmallRadius * 2, lSmallRadius * 2);
-            g.FillPie(new SolidBrush(this.BackColor),tNegaRect, -20,-140);
+            using(SolidBrush tBackBrush=new SolidBrush(this.BackColor))
+                g.FillPie(tBackBrush,tNegaRect, -20,-140);
 
             //メーター目盛りの描画（角度は30～150ならば、-50~0）
             for(int i=30;i<=150;i+=6)
             {
-                if(i%12==0)
+                if((i-30)%12==0)
                     DrawTick(g, tCenter, lSmallRadius, lLargeRadius, i, SystemColors.ControlText);
                 else
                     DrawTick(g, tCenter, lSmallRadius, lRadius, i, SystemColors.ControlText);
@@ -134,15 +136,15 @@ namespace LevelMeterSample
             DrawAnalog(g, tCenter, lRadius, (Level+50)*120/50+30, SystemColors.HotTrack);
 
             //アナログメーター表示の針部分描画
-            g.FillEllipse(new SolidBrush(SystemColors.HotTrack), tCenter.X - 8, tCenter.Y - 8, 16, 16);
-            g.DrawEllipse(new Pen(SystemColors.HotTrack),tCenter.X - 8, tCenter.Y - 8, 16, 16);
+            g.FillEllipse(SystemBrushes.HotTrack, tCenter.X - 8, tCenter.Y - 8, 16, 16);
+            g.DrawEllipse(SystemPens.HotTrack,tCenter.X - 8, tCenter.Y - 8, 16, 16);
 
             //デジタル表示
             SizeF tSize = g.MeasureString(Level.ToString(), this.Font);
-            g.DrawString(Level.ToString(), this.Font, new SolidBrush(SystemColors.ControlText), tCenter.X - tSize.Width / 2, tCenter.Y - lRadius / 2);
+            g.DrawString(Level.ToString(), this.Font, SystemBrushes.ControlText, tCenter.X - tSize.Width / 2, tCenter.Y - lRadius / 2);
             string strText = "PEAK(dB)";
             tSize = g.MeasureString(strText,this.Font);
-            g.DrawString(strText, this.Font, new SolidBrush(SystemColors.ControlText), tCenter.X - tSize.Width / 2, tCenter.Y - lRadius / 2 - tSize.Height);
+            g.DrawString(strText, this.Font, SystemBrushes.ControlText, tCenter.X - tSize.Width / 2, tCenter.Y - lRadius / 2 - tSize.Height);
 
             //メーター数値の描画（角度は30～150ならば、-50~0）
             for(int i=30;i<=150;i+=24)
@@ -151,11 +153,11 @@ namespace LevelMeterSample
                 tSize=g.MeasureString(lValue.ToString(),this.Font);
                 Point tPoint=GetAxis(tCenter,i,lRadius);
                 if(i<90)
-                    g.DrawString(lValue.ToString(), this.Font, new SolidBrush(SystemColors.ControlText), tPoint.X - tSize.Width, tPoint.Y - tSize.Height);
+                    g.DrawString(lValue.ToString(), this.Font, SystemBrushes.ControlText, tPoint.X - tSize.Width, tPoint.Y - tSize.Height);
                 else if(i>90)
-                    g.DrawString(lValue.ToString(), this.Font, new SolidBrush(SystemColors.ControlText), tPoint.X, tPoint.Y - tSize.Height);
+                    g.DrawString(lValue.ToString(), this.Font, SystemBrushes.ControlText, tPoint.X, tPoint.Y - tSize.Height);
                 else
-                    g.DrawString(lValue.ToString(), this.Font, new SolidBrush(SystemColors.ControlText), tPoint.X - tSize.Width / 2, tPoint.Y - tSize.Height);
+                    g.DrawString(lValue.ToString(), this.Font, SystemBrushes.ControlText, tPoint.X - tSize.Width / 2, tPoint.Y - tSize.Height);
             }
         }
 
@@ -166,7 +168,8 @@ namespace LevelMeterSample
         {
             Point tPoint1=GetAxis(in_tCenter,in_lAngle,in_lSmallRadius);
             Point tPoint2=GetAxis(in_tCenter,in_lAngle,in_lLargeRadius);
-            g.DrawLine(new Pen(in_tColor,2),tPoint1,tPoint2);
+            using(Pen tPen=new Pen(in_tColor,2))
+                g.DrawLine(tPen,tPoint1,tPoint2);
         }
 
         /**************************************************
@@ -175,7 +178,8 @@ namespace LevelMeterSample
         private void DrawAnalog(Graphics g, Point in_tCenter, int in_lRadius, int in_lAngle, Color in_tColor)
         {
             Point tPoint=GetAxis(in_tCenter,in_lAngle,in_lRadius);
-            g.DrawLine(new Pen(in_tColor,2),in_tCenter,tPoint);
+            using(Pen tPen=new Pen(in_tColor,2))
+                g.DrawLine(tPen,in_tCenter,tPoint);
         }
 
         /**************************************************

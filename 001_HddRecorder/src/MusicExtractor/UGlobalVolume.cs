@@ -89,7 +89,7 @@ namespace MusicExtractor
 					points[i].Y = m_data[i] * this.Height / m_maxDB;
 				}
 
-				g.DrawLines(new Pen(Color.Blue), points);
+				g.DrawLines(Pens.Blue, points);
 			}
 		}
 
@@ -103,6 +103,7 @@ namespace MusicExtractor
 					int right = m_stop * this.Width / m_data.Length;
 					Brush brush = new SolidBrush(Color.FromArgb(64, SystemColors.Highlight));
 					g.FillRectangle(brush, left, 0, right - left + 1, this.Height);
+					brush.Dispose();
 				}
 			}
 		}
@@ -115,7 +116,7 @@ namespace MusicExtractor
 				{
 					int left = m_exRange[i] * this.Width / m_data.Length;
 					int right = m_exRange[i + 1] * this.Width / m_data.Length;
-					Pen pen = new Pen(Color.Magenta);
+					Pen pen = Pens.Magenta;
 					g.DrawRectangle(pen, left, 0, right - left + 1, this.Height - 3);
 				}
 			}
@@ -126,7 +127,7 @@ namespace MusicExtractor
 				{
 					int left = m_adRange[i] * this.Width / m_data.Length;
 					int right = m_adRange[i + 1] * this.Width / m_data.Length;
-					Pen pen = new Pen(Color.Green);
+					Pen pen = Pens.Green;
 					g.DrawRectangle(pen, left, 0, right - left + 1, this.Height - 3);
 				}
 			}
@@ -140,6 +141,7 @@ namespace MusicExtractor
 				int right = (m_left + m_width) * this.Width / m_data.Length;
 				Brush brush = new SolidBrush(Color.FromArgb(128, Color.Red));
 				g.FillRectangle(brush, left, 0, right - left + 1, this.Height - 3);
+				brush.Dispose();
 			}
 		}
 
@@ -150,7 +152,10 @@ namespace MusicExtractor
 				for (int i = 0; i < m_connectIndex.Length; i++)
 				{
 					int x = m_connectIndex[i] * this.Width / m_data.Length;
-					g.DrawLine(new Pen(Color.Orange, 2f), x, 0, x, this.Height - 3);
+					using (Pen pen = new Pen(Color.Orange, 2f))
+					{
+						g.DrawLine(pen, x, 0, x, this.Height - 3);
+					}
 				}
 			}
 		}
@@ -175,6 +180,7 @@ namespace MusicExtractor
 					}
 				}
 			}
+			base.OnMouseUp(e);
 		}
 
 		protected override void OnResize(EventArgs e)

@@ -189,7 +189,7 @@ namespace MusicExtractor
 			}
 			foreach (string[] pair in m_dictionary)
 			{
-				if (pair[0] == title && pair[1] == vocal)
+				if (pair[0] == title && pair[1] == (vocal ?? ""))
 				{
 					return;
 				}

@@ -237,7 +237,7 @@ namespace MusicExtractor
                         //改行文字は除去する
                         string buff = arr[ix];
                         buff = buff.TrimStart(' ');
-                        buff = buff.TrimEnd(' ');
+                        buff = buff.TrimEnd(' ', '\r');
 
                         if (buff.Contains(","))
                         {
@@ -335,6 +335,11 @@ namespace MusicExtractor
                 //歌い出し
                 sIndex = text.IndexOf("この放送をシェア");
                 eIndex = text.LastIndexOf("ご意見・お問い合わせ");
+                if (sIndex < 0 || eIndex < sIndex)
+                {
+                    MessageBox.Show(MusicExtractor.Properties.Resources.fUTitleExtractorWindow_notFindProgram, MusicExtractor.Properties.Resources.Application_Name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
                 text = text.Substring(sIndex, eIndex - sIndex);
 
                 string[] allProgram = text.Split(new string[] { "この放送をシェア" }, StringSplitOptions.RemoveEmptyEntries);
@@ -349,8 +354,8 @@ namespace MusicExtractor
                         if (shot.Contains("詳細を見る") && shot.Contains("日"))
                         {
                             sIndex = shot.IndexOf("詳細を見る");
-                            eIndex = shot.IndexOf("日");
-                            programday = shot.Substring(sIndex + 5, eIndex - (sIndex + 5) + 1);
+                            eIndex = shot.IndexOf("日", sIndex);
+                            programday = eIndex < 0 ? string.Empty : shot.Substring(sIndex + 5, eIndex - (sIndex + 5) + 1);
                             if (programday == userDay)
                             {
                                 check = programs;
@@ -381,7 +386,7 @@ namespace MusicExtractor
                         if (buff.Length >= 2)
                         {
                             string mtitle = buff[0];
-                            string martist = buff[1].Substring(0, buff[1].LastIndexOf('（'));
+                            string martist = buff[1].LastIndexOf('（') < 0 ? buff[1] : buff[1].Substring(0, buff[1].LastIndexOf('（'));
 
                             mtitle = Microsoft.VisualBasic.Strings.StrConv(mtitle, Microsoft.VisualBasic.VbStrConv.Narrow, 0);
                             mtitle = mtitle.Replace("\\", "￥");
@@ -400,7 +405,7 @@ namespace MusicExtractor
                             //artist
                             //（）で囲まれてるので剥がす
                             martist = Microsoft.VisualBasic.Strings.StrConv(martist, Microsoft.VisualBasic.VbStrConv.Narrow, 0);
-                            if (martist.Substring(0, 1) == "(" && martist.Substring(martist.Length - 1, 1) == ")")
+                            if (martist.Length > 0 && martist.Substring(0, 1) == "(" && martist.Substring(martist.Length - 1, 1) == ")")
                             {
                                 martist = martist.Substring(1, martist.Length - 2);
                             }
@@ -427,10 +432,13 @@ namespace MusicExtractor
                 }
 
                 //歌い出しと歌終わりは寄席番組なので消す
-                m_titles.RemoveAt(0);
-                m_titles.RemoveAt(m_titles.Count - 1);
-                m_checked.RemoveAt(0);
-                m_checked.RemoveAt(m_checked.Count - 1);
+                if (m_titles.Count >= 2)
+                {
+                    m_titles.RemoveAt(0);
+                    m_titles.RemoveAt(m_titles.Count - 1);
+                    m_checked.RemoveAt(0);
+                    m_checked.RemoveAt(m_checked.Count - 1);
+                }
             }
 
             m_updater.AddUpdateInfo(new UpdateViewInfo(this.UpdateTitleCheckedListBox));
@@ -523,7 +531,7 @@ namespace MusicExtractor
             string site = string.Empty;
             try
             {
-                WebClient wc = new WebClient();
+                using (WebClient wc = new WebClient())
                 using (System.IO.Stream netStream = wc.OpenRead(url))
                 using (StreamReader sr = new StreamReader(netStream, System.Text.Encoding.UTF8))
                 {
@@ -556,16 +564,25 @@ namespace MusicExtractor
                     string dateText = date.ToString(@"yyyyMMdd");
                     processInfo.FileName = "cscript.exe";
                     processInfo.Arguments = "\"" + targetpath + "\" Extract " + dateText;
+                    if (Path.GetExtension(targetpath) == ".exe")
+                    {
+                        processInfo.FileName = targetpath;
+                        processInfo.Arguments = "Extract " + dateText;
+                    }
                     processInfo.CreateNoWindow = true;
                     processInfo.UseShellExecute = false;
                     processInfo.RedirectStandardOutput = true;
                     Process run = Process.Start(processInfo);
+                    System.Threading.Tasks.Task<string> output = run.StandardOutput.ReadToEndAsync();
                     if (!run.WaitForExit(k_scriptTimeout))
                     {
+                        run.Kill();
+                        run.Dispose();
                         MessageBox.Show(MusicExtractor.Properties.Resources.fUTitleExtractorWindow_timeoverScript, MusicExtractor.Properties.Resources.Application_Name, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return;
                     }
-                    string result = run.StandardOutput.ReadToEnd();
+                    string result = output.Result;
+                    run.Dispose();
 
                     string[] lines = result.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                     if (lines.Length > 0)
@@ -622,16 +639,25 @@ namespace MusicExtractor
                     string dateText = date.ToString(@"yyyyMMdd");
                     processInfo.FileName = "cscript.exe";
                     processInfo.Arguments = "\"" + targetpath + "\" Browser " + dateText;
+                    if (Path.GetExtension(targetpath) == ".exe")
+                    {
+                        processInfo.FileName = targetpath;
+                        processInfo.Arguments = "Browser " + dateText;
+                    }
                     processInfo.CreateNoWindow = true;
                     processInfo.UseShellExecute = false;
                     processInfo.RedirectStandardOutput = true;
                     Process run = Process.Start(processInfo);
+                    System.Threading.Tasks.Task<string> output = run.StandardOutput.ReadToEndAsync();
                     if (!run.WaitForExit(k_scriptTimeout))
                     {
+                        run.Kill();
+                        run.Dispose();
                         MessageBox.Show(MusicExtractor.Properties.Resources.fUTitleExtractorWindow_timeoverScript, MusicExtractor.Properties.Resources.Application_Name, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return;
                     }
-                    string result = run.StandardOutput.ReadToEnd();
+                    string result = output.Result;
+                    run.Dispose();
 
                     string[] lines = result.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                     if (lines.Length >= 3)

@@ -351,14 +351,20 @@ namespace MusicExtractor
 
         private void ctlMainMonoCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            ExecuteInputApply();
-            m_updater.UpdateView();
+            if (!m_updater.Supress)
+            {
+                ExecuteInputApply();
+                m_updater.UpdateView();
+            }
         }
 
         private void ctlMainLoudnessCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            ExecuteInputApply();
-            m_updater.UpdateView();
+            if (!m_updater.Supress)
+            {
+                ExecuteInputApply();
+                m_updater.UpdateView();
+            }
         }
 
         private void ctlInputPinComboBox_SelectedIndexChanged(object sender, EventArgs e)
@@ -367,8 +373,9 @@ namespace MusicExtractor
             {
                 ExecuteInputApply();
                 ExecuteChangeInputPin();
-                ExecuteInputApply();
+                m_updater.AddUpdateInfo(new UpdateViewInfo(UpdatePinInput));
                 m_updater.UpdateView();
+                ExecuteInputApply();
             }
         }
 
@@ -398,14 +405,20 @@ namespace MusicExtractor
 
         private void ctlPinMonoCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            ExecuteInputApply();
-            m_updater.UpdateView();
+            if (!m_updater.Supress)
+            {
+                ExecuteInputApply();
+                m_updater.UpdateView();
+            }
         }
 
         private void ctlPinLoudnessCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            ExecuteInputApply();
-            m_updater.UpdateView();
+            if (!m_updater.Supress)
+            {
+                ExecuteInputApply();
+                m_updater.UpdateView();
+            }
         }
 
         private void ctlQualityComboBox_SelectedIndexChanged(object sender, EventArgs e)

@@ -123,10 +123,10 @@ namespace MusicExtractor
 			// 検出可能なデバイスに先頭のデコーダを適用させる
 			foreach (cUDevice item in _detectableDevices.Values)
 			{
-				item.CurrentCodec = workDecoder.Name;
+				item.CurrentCodec = workDecoder != null ? workDecoder.Name : string.Empty;
 			}
 			m_synchronizingObject = new System.Windows.Forms.Form();
-			m_synchronizingObject.CreateGraphics();
+			m_synchronizingObject.CreateGraphics().Dispose();
 			cUSoundRecorder recorder; cUCoordinator coodinator;
 			foreach (cUDevice item in _detectableDevices.Values)
 			{
@@ -170,7 +170,7 @@ namespace MusicExtractor
 		/// </summary>
 		private void recorder_LevelUpdate(object sender, LevelUpdateEventArgs e)
 		{
-			if (this.m_levelUpdate != null)
+			if (this.m_levelUpdate != null && m_synchronizingObject != null)
 			{
 				if (m_synchronizingObject.InvokeRequired)
 				{
@@ -449,6 +449,7 @@ namespace MusicExtractor
 			{
 				item.StopTimer();
 				item.RecordStatus -= new RecordStatusEventHandler(coodinator_RecordStatus);
+				item.Dispose();
 			}
 			_timerCoodinators.Clear();
 			foreach (cUCoordinator item in removeCoords)
@@ -673,7 +674,7 @@ namespace MusicExtractor
 			foreach (cUCoordinator item in _timerCoodinators)
 			{
 				DateTime recordTime = item.MyHistory.StartTime;
-				if (recordTime > now && recordTime > nextRecordTime)
+				if (recordTime > now && (nextRecordTime <= now || recordTime < nextRecordTime))
 				{
 					nextRecordTime = recordTime;
 				}

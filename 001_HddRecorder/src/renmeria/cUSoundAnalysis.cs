@@ -53,9 +53,8 @@ namespace MusicExtractor
 				case 1:
 					byte[] depthArray8 = new byte[samples];
 					Marshal.Copy(pBuffer, depthArray8, 0, samples);
-					sbyte[] signedArray8 = new sbyte[samples];
-					Array.Copy(depthArray8, signedArray8, samples);
-					for (int i = 0; i < samples; i++)
+					sbyte[] signedArray8 = Array.ConvertAll(depthArray8, sample => (sbyte)(sample - 128));
+					for (int i = 0; i < samples && m_peakIndex < m_peakData.Length; i++)
 					{
 						sbyte value = signedArray8[i] > sbyte.MinValue ? Math.Abs(signedArray8[i]) : sbyte.MaxValue;
 						if (m_workIndex == 0)
@@ -75,7 +74,7 @@ namespace MusicExtractor
 				case 2:
 					short[] depthArray16 = new short[samples];
 					Marshal.Copy(pBuffer, depthArray16, 0, samples);
-					for (int i = 0; i < samples; i++)
+					for (int i = 0; i < samples && m_peakIndex < m_peakData.Length; i++)
 					{
 						short value = depthArray16[i] > short.MinValue ? Math.Abs(depthArray16[i]) : short.MaxValue;
 						if (m_workIndex == 0)
@@ -95,7 +94,7 @@ namespace MusicExtractor
 				case 4:
 					int[] depthArray32 = new int[samples];
 					Marshal.Copy(pBuffer, depthArray32, 0, samples);
-					for (int i = 0; i < samples; i++)
+					for (int i = 0; i < samples && m_peakIndex < m_peakData.Length; i++)
 					{
 						int value = depthArray32[i] > int.MinValue ? Math.Abs(depthArray32[i]) : int.MaxValue;
 						if (m_workIndex == 0)

@@ -248,7 +248,7 @@ namespace MusicExtractor.TaskSchedulers
 		}
 
 		/// <summary>
-		/// このタスクを実行するプログラムのワーキング ディレクトリのフルパスを取得、または設定します。
+		/// このタスクを実行するプログラムのワーキング ディレクトリのパスを取得、または設定します。
 		/// </summary>
 		/// <value></value>
 		/// <returns></returns>
@@ -265,8 +265,7 @@ namespace MusicExtractor.TaskSchedulers
 				CheckHR(this.ITask.GetWorkingDirectory(out directoryPointer));
 				using (CoTaskMem directoryMem = directoryPointer)
 				{
-					var dirInfo = new IO.DirectoryInfo(directoryMem.ReadString(CharSet.Unicode));
-					return dirInfo.FullName;
+					return directoryMem.ReadString(CharSet.Unicode);
 				}
 			}
 			set
@@ -767,7 +766,7 @@ namespace MusicExtractor.TaskSchedulers
 			if (accountName == null)
 				throw new ArgumentNullException(nameof(accountName), "アカウント名を null にすることはできません。");
 			if (accountName == "" && password != null)
-				throw new ArgumentException("", $"{nameof(accountName)} を空文字列にする場合、{nameof(password)} は null でなければなりません。");
+				throw new ArgumentException($"{nameof(accountName)} を空文字列にする場合、{nameof(password)} は null でなければなりません。", nameof(accountName));
 			CheckHR(this.ITask.SetAccountInformation(accountName, password));
 		}
 

@@ -28,7 +28,7 @@ namespace MusicExtractor.TaskSchedulers
 		{
 			get
 			{
-				return this.daysInterval;
+				return (ushort)this.daysInterval;
 			}
 			set
 			{
@@ -74,7 +74,7 @@ namespace MusicExtractor.TaskSchedulers
 		{
 			get
 			{
-				return this.weeksInterval;
+				return (ushort)this.weeksInterval;
 			}
 			set
 			{
@@ -369,7 +369,7 @@ namespace MusicExtractor.TaskSchedulers
 			{
 				var getAfter = new TaskTrigger();
 				getBefore.GetTrigger(getAfter);
-				getBefore.SetTrigger(trigger);
+				CheckHR(getBefore.SetTrigger(trigger));
 				return getAfter;
 			}
 			finally

@@ -62,7 +62,7 @@ namespace MusicExtractor
 
 		public cUSoundExtractor(string filePath, cUCodec codec)
 		{
-			m_synchronizingObject.CreateGraphics();
+			m_synchronizingObject.CreateGraphics().Dispose();
 			m_percentageTimer.Elapsed += new ElapsedEventHandler(m_percentageTimer_Elapsed);
 			m_percentageTimer.SynchronizingObject = m_synchronizingObject;
 			m_percentageTimer.AutoReset = true;

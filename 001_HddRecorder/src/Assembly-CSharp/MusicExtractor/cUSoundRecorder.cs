@@ -61,7 +61,7 @@ namespace MusicExtractor
 		public cUSoundRecorder(cUDevice device)
 		{
 			_device = device;
-			m_synchronizingObject.CreateGraphics();
+			m_synchronizingObject.CreateGraphics().Dispose();
 			m_levelUpdateTimer.Elapsed += new ElapsedEventHandler(m_levelUpdateTimer_Elapsed);
 			m_levelUpdateTimer.SynchronizingObject = m_synchronizingObject;
 			m_levelUpdateTimer.AutoReset = true;

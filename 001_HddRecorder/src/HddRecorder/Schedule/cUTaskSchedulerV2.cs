@@ -183,9 +183,9 @@ namespace MusicExtractor
 					}
 				}
 			}
-			catch
+			catch (Exception e)
 			{
-
+				MessageBox.Show(e.Message, Resources.Application_Name, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		}
 

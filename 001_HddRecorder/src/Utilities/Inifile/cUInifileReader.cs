@@ -62,7 +62,10 @@ namespace MusicExtractor
 
 								// セクション情報を格納
 								Dictionary<string, string> hashParam = new Dictionary<string,string>();
-								m_hashSection.Add(line.ToLower(), hashParam);
+								if (!m_hashSection.ContainsKey(line.ToLower()))
+								{
+									m_hashSection.Add(line.ToLower(), hashParam);
+								}
 
 								section = line.ToLower();
 							}
@@ -72,7 +75,7 @@ namespace MusicExtractor
 								if (section != "" && line.IndexOf('=') >= 0)
 								{
 									// KeyとValue情報で分かれているので"="の位置で分ける
-									string key = line.Substring(0, line.IndexOf('='));
+									string key = line.Substring(0, line.IndexOf('=')).TrimEnd(new char[] { ' ', '\t' });
 									string value = line.Substring(line.IndexOf('=') + 1);
 
 									// セクション、Key、Valueの登録を行う
@@ -128,7 +131,7 @@ namespace MusicExtractor
 		/// ----------------------------------------
 		public byte[] GetBytes(string section,string paramName)
 		{
-			int size = int.Parse(GetParam(section, paramName + "-size"));
+			int size = int.Parse(GetParam(section, paramName + "-size") ?? "0");
 
 			if (size > 0)
 			{
@@ -166,7 +169,7 @@ namespace MusicExtractor
 		/// ----------------------------------------
 		public sbyte[] GetSBytes(string section, string paramName)
 		{
-			int size = int.Parse(GetParam(section, paramName + "-size"));
+			int size = int.Parse(GetParam(section, paramName + "-size") ?? "0");
 
 			if (size > 0)
 			{

@@ -126,12 +126,16 @@ namespace MusicExtractor.TaskSchedulers
         }
 
         /// <summary>
-        /// トリガの終了日付を取得・設定します。
+        /// トリガの終了日付を取得・設定します。設定されていなければ DateTime.MinValue です。
         /// </summary>
         public DateTime EndDate
         {
             get
             {
+                if (this.endYear == 0)
+                {
+                    return DateTime.MinValue;
+                }
                 return new DateTime(this.endYear, this.endMonth, this.endDay);
             }
             set

@@ -63,8 +63,8 @@ namespace MusicExtractor
 
 		public void CopyTo(IStream pstm, long cb, IntPtr pcbRead, IntPtr pcbWritten)
 		{
-			byte[] buffer = new byte[cb];
-			int read = m_stream.Read(buffer, 0, (int)cb);
+			byte[] buffer = new byte[Math.Max(0, Math.Min(cb, m_stream.Length - m_stream.Position))];
+			int read = m_stream.Read(buffer, 0, buffer.Length);
 			pstm.Write(buffer, read, IntPtr.Zero);
 			if (pcbRead != IntPtr.Zero)
 			{

@@ -217,9 +217,10 @@ namespace MusicExtractor
         /// <returns>成功でファイルの長さ</returns>
         public static int GetDurationAsIndex( string filePath )
         {
+            IFilterGraph2 _filterGraph = null;
             try
             {
-                IFilterGraph2 _filterGraph = new FilterGraph() as IFilterGraph2;
+                _filterGraph = new FilterGraph() as IFilterGraph2;
 
                 int hr = _filterGraph.RenderFile(filePath, null);
                 DsError.ThrowExceptionForHR(hr);
@@ -238,6 +239,7 @@ namespace MusicExtractor
             }
             catch
             {
+                ComInterfaceWrapper.ReleaseComObject(_filterGraph);
             }
             return 0;
         }
@@ -268,6 +270,7 @@ namespace MusicExtractor
                 if ((capabilities & AMSeekingSeekingCapabilities.CanSeekAbsolute) != AMSeekingSeekingCapabilities.CanSeekAbsolute)
                 {
                     // do not have a seek ablylity.
+                    ComInterfaceWrapper.ReleaseComObject(_filterGraph);
                     return false;
                 }
 
@@ -644,6 +647,7 @@ namespace MusicExtractor
             Marshal.PtrToStructure(renderMediaType.formatPtr, _waveFormat);
 
             ComInterfaceWrapper.ReleaseComObject(renderInPin);
+            ComInterfaceWrapper.ReleaseComObject(baseFilter);
         }
 
         /// <summary>
@@ -803,7 +807,7 @@ namespace MusicExtractor
                     else
                     {
                         IAMVfwCompressDialogs compressDialogs = baseFilter as IAMVfwCompressDialogs;
-                        if (compressDialogs != null)
+                        if (compressDialogs != null && codec.CodecQuality != null)
                         {
                             IntPtr pIn = Marshal.AllocCoTaskMem(codec.CodecQuality.Length);
                             Marshal.Copy(codec.CodecQuality, 0, pIn, codec.CodecQuality.Length);
@@ -814,10 +818,12 @@ namespace MusicExtractor
                 }
 
                 ComInterfaceWrapper.ReleaseComObject(lastPin);
+                ComInterfaceWrapper.ReleaseComObject(nextPin);
                 lastPin = DsFindPin.ByDirection(baseFilter, PinDirection.Output, 0);
 
                 ComInterfaceWrapper.ReleaseComObject(baseFilter);
             }
+            ComInterfaceWrapper.ReleaseComObject(lastPin);
         }
 
         /// <summary>
@@ -1024,6 +1030,7 @@ namespace MusicExtractor
             ComInterfaceWrapper.ReleaseComObject(inPin);
             ComInterfaceWrapper.ReleaseComObject(inSomeFilterPin);
             ComInterfaceWrapper.ReleaseComObject(outSomeFilterPin);
+            ComInterfaceWrapper.ReleaseComObject(baseFilter);
         }
 
         /// <summary>
@@ -1193,6 +1200,7 @@ namespace MusicExtractor
                         baseFilter = null;
                     }
                 }
+                ComInterfaceWrapper.ReleaseComObject(pGraph);
             }
             catch
             {
@@ -1596,6 +1604,7 @@ namespace MusicExtractor
 
             if (captureFilter == null)
             {
+                ComInterfaceWrapper.ReleaseComObject(filterGraph);
                 return -1;
             }
 
@@ -1614,6 +1623,12 @@ namespace MusicExtractor
                 if (pinCount == 0)
                 {
                     IFileSinkFilter2 ifsFilter = baseFilter as IFileSinkFilter2;
+                    if (ifsFilter == null)
+                    {
+                        ComInterfaceWrapper.ReleaseComObject(baseFilter);
+                        ComInterfaceWrapper.ReleaseComObject(filterGraph);
+                        return -1;
+                    }
                     string fileName = string.Empty;
                     AMMediaType mediaType = new AMMediaType();
                     hr = ifsFilter.GetCurFile(out fileName, mediaType);
@@ -1623,6 +1638,7 @@ namespace MusicExtractor
                     break;
                 }
 
+                int foundCount = filterList.Count;
                 for (int index = 0; index < pinCount; index++)
                 {
                     IPin outPin = DsFindPin.ByDirection(baseFilter, PinDirection.Output, index);
@@ -1648,6 +1664,7 @@ namespace MusicExtractor
                             ComInterfaceWrapper.ReleaseComObject(tempPin);
                             ComInterfaceWrapper.ReleaseComObject(outPin);
                             ComInterfaceWrapper.ReleaseComObject(baseFilter);
+                            ComInterfaceWrapper.ReleaseComObject(filterGraph);
 
                             return -1;
                         }
@@ -1678,6 +1695,11 @@ namespace MusicExtractor
                     ComInterfaceWrapper.ReleaseComObject(outPin);
                 }
                 ComInterfaceWrapper.ReleaseComObject(baseFilter);
+                if (filterList.Count == foundCount)
+                {
+                    ComInterfaceWrapper.ReleaseComObject(filterGraph);
+                    return -1;
+                }
             }
 
             // コーデック設定をファイルに書き込む
@@ -1710,6 +1732,7 @@ namespace MusicExtractor
                 writer.Write();
             }
 
+            ComInterfaceWrapper.ReleaseComObject(filterGraph);
             return 0;
         }
 
@@ -1939,6 +1962,19 @@ namespace MusicExtractor
                             {
                                 int hr = compressDialogs.ShowDialog(VfwCompressDialogs.Config, IntPtr.Zero);
                                 DsError.ThrowExceptionForHR(hr);
+
+                                // 設定後の状態を読み戻す
+                                int size = 0;
+                                hr = compressDialogs.GetState(IntPtr.Zero, ref size);
+                                DsError.ThrowExceptionForHR(hr);
+                                IntPtr pOut = Marshal.AllocCoTaskMem(size);
+                                hr = compressDialogs.GetState(pOut, ref size);
+                                byte[] state = new byte[size];
+                                Marshal.Copy(pOut, state, 0, size);
+                                Marshal.FreeCoTaskMem(pOut);
+                                DsError.ThrowExceptionForHR(hr);
+                                ComInterfaceWrapper.ReleaseComObject(baseFilter);
+                                return state;
                             }
                         }
                     }

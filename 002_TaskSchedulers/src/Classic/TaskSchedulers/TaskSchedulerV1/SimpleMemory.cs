@@ -16,7 +16,7 @@ namespace MusicExtractor.Unmanaged
         /// <param name="dest">移動先へのポインタ。</param>
         /// <param name="source">移動元へのポインタ。</param>
         /// <param name="size">バイト単位による、移動するブロックのサイズ。</param>
-        [DllImport("kernel32.dll", EntryPoint = "MoveMemory", SetLastError = true)]
+        [DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory", SetLastError = true)]
         static extern void MoveMemory(IntPtr dest, IntPtr source, IntPtr size);
 
         protected SimpleMemory()
@@ -203,6 +203,7 @@ namespace MusicExtractor.Unmanaged
                     break;
 
                 case CharSet.Ansi:
+                case CharSet.None:
                     array = Encoding.Default.GetBytes(value + "\0");
                     break;
 
