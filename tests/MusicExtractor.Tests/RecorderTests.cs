@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -163,16 +165,16 @@ namespace MusicExtractor.Tests
 		public void DeviceDialogShowsAndKeepsEachPinsOwnValues()
 		{
 			fUDeviceSetupDialog dialog = new fUDeviceSetupDialog(m_recorder);
-			Func<string, object> field = name => typeof(fUDeviceSetupDialog).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dialog);
+			Func<string, object> field = name => typeof(fUDeviceSetupDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
 			TrackBar volume = (TrackBar)field("ctlPinVolumeTrackBar");
 			ComboBox pins = (ComboBox)field("ctlInputPinComboBox");
 			Assert.Equal("Line In", pins.Text);
 			volume.Value = 5;
-			typeof(fUDeviceSetupDialog).GetMethod("ctlPinVolumeTrackBar_Scroll", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dialog, new object[] { volume, EventArgs.Empty });
+			typeof(fUDeviceSetupDialog).GetMethod("ctlPinVolumeTrackBar_Scroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { volume, EventArgs.Empty });
 
 			pins.SelectedItem = "Microphone";
 			Assert.Equal(volume.Maximum, volume.Value);
-			cUDevice radio = ((System.Collections.Generic.Dictionary<string, cUDevice>)field("m_detectableDevices"))["Radio"];
+			cUDevice radio = ((Dictionary<string, cUDevice>)field("m_detectableDevices"))["Radio"];
 			Assert.Equal(1.0, radio.InputPins["Microphone"].PinInput.MixLevel);
 			Assert.Equal(0.25, radio.InputPins["Line In"].PinInput.MixLevel);
 			dialog.Dispose();
