@@ -77,15 +77,15 @@ namespace MusicExtractor.TaskSchedulers
         /// <summary>
         /// This task is ready to run at its next scheduled time.
         /// </summary>
-        Ready = (int)0x41300,
+        Ready = 0x41300,
         /// <summary>
         /// This task is currently running.
         /// </summary>
-        Running = (int)0x41301,
+        Running = 0x41301,
         /// <summary>
         /// タスクにトリガがありません。
         /// </summary>
-        NotScheduled = (int)0x41305
+        NotScheduled = 0x41305
     }
     #endregion
 

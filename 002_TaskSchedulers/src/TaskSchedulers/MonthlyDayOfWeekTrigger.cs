@@ -50,7 +50,7 @@ namespace MusicExtractor.TaskSchedulers
             }
             set
             {
-                if ((short)value < (short)DaysOfWeek.None || (short)value > (short)(DaysOfWeek.Sunday | DaysOfWeek.Monday | DaysOfWeek.Tuesday | DaysOfWeek.Wednesday | DaysOfWeek.Thursday | DaysOfWeek.Friday | DaysOfWeek.Saturday))
+                if (value < DaysOfWeek.None || value > (DaysOfWeek.Sunday | DaysOfWeek.Monday | DaysOfWeek.Tuesday | DaysOfWeek.Wednesday | DaysOfWeek.Thursday | DaysOfWeek.Friday | DaysOfWeek.Saturday))
                 {
                     throw new InvalidEnumArgumentException("value", (short)value, typeof(DaysOfWeek));
                 }
@@ -68,7 +68,7 @@ namespace MusicExtractor.TaskSchedulers
             }
             set
             {
-                if ((short)value < (short)Months.None || (short)value > (short)(Months.January | Months.February | Months.March | Months.April | Months.May | Months.June | Months.July | Months.August | Months.September | Months.October | Months.November | Months.December))
+                if (value < Months.None || value > (Months.January | Months.February | Months.March | Months.April | Months.May | Months.June | Months.July | Months.August | Months.September | Months.October | Months.November | Months.December))
                 {
                     throw new InvalidEnumArgumentException("value", (short)value, typeof(Months));
                 }

@@ -101,7 +101,7 @@ namespace MusicExtractor.TaskSchedulers
 			set
 			{
 				if ((short)value < 0 || (short)value > 127)
-					throw new InvalidEnumArgumentException(nameof(value), (int)(short)value, typeof(DaysOfWeek));
+					throw new InvalidEnumArgumentException(nameof(value), (int)value, typeof(DaysOfWeek));
 				this.daysOfWeek = value;
 			}
 		}
@@ -116,7 +116,7 @@ namespace MusicExtractor.TaskSchedulers
 		public WeeklyTrigger(DaysOfWeek daysOfWeek)
 		{
 			if ((short)daysOfWeek < 0 || (short)daysOfWeek > 127)
-				throw new InvalidEnumArgumentException(nameof(daysOfWeek), (int)(short)daysOfWeek, typeof(DaysOfWeek));
+				throw new InvalidEnumArgumentException(nameof(daysOfWeek), (int)daysOfWeek, typeof(DaysOfWeek));
 			this.weeksInterval = 1;
 			this.daysOfWeek = daysOfWeek;
 		}
@@ -133,7 +133,7 @@ namespace MusicExtractor.TaskSchedulers
 		public WeeklyTrigger(int weeksInterval, DaysOfWeek daysOfWeek)
 		{
 			if ((short)daysOfWeek < 0 || (short)daysOfWeek > 127)
-				throw new InvalidEnumArgumentException(nameof(daysOfWeek), (int)(short)daysOfWeek, typeof(DaysOfWeek));
+				throw new InvalidEnumArgumentException(nameof(daysOfWeek), (int)daysOfWeek, typeof(DaysOfWeek));
 			if (weeksInterval < 1 || weeksInterval > ushort.MaxValue)
 				throw new ArgumentOutOfRangeException(nameof(weeksInterval), weeksInterval, "1 よりも小さい値、または 65535 よりも大きい値が指定されました。");
 			this.weeksInterval = (short)weeksInterval;
@@ -191,7 +191,7 @@ namespace MusicExtractor.TaskSchedulers
 			set
 			{
 				if ((short)value < 0 || (short)value > 4095)
-					throw new InvalidEnumArgumentException(nameof(value), (int)(short)value, typeof(Months));
+					throw new InvalidEnumArgumentException(nameof(value), (int)value, typeof(Months));
 				this.months = value;
 			}
 		}
@@ -331,20 +331,20 @@ namespace MusicExtractor.TaskSchedulers
 		{
 			if (index < 0 || index >= this.TriggerCount)
 				throw new ArgumentOutOfRangeException(nameof(index), index, $"0 以下、または現在のタスクアイテムが持つトリガ数 ( {this.TriggerCount} ) 以上は指定できません。");
-			ITaskTrigger Trigger;
-			CheckHR(this.ITask.GetTrigger((short)index, out Trigger));
+			ITaskTrigger iTrigger;
+			CheckHR(this.ITask.GetTrigger((short)index, out iTrigger));
 
 
 			try
 			{
 				var requestedTrigger = new TaskTrigger();
-				Trigger.GetTrigger(requestedTrigger);
+				iTrigger.GetTrigger(requestedTrigger);
 				return requestedTrigger;
 			}
 			finally
 			{
-				if (Trigger != null)
-					ReleaseComObject(Trigger);
+				if (iTrigger != null)
+					ReleaseComObject(iTrigger);
 			}
 		}
 
@@ -363,19 +363,19 @@ namespace MusicExtractor.TaskSchedulers
 				throw new ArgumentNullException(nameof(trigger), "trigger を null にすることはできません。");
 			if (index < 0 || index >= this.TriggerCount)
 				throw new ArgumentOutOfRangeException(nameof(index), index, $"0 以下、または現在のタスクアイテムが持つトリガ数 ( {this.TriggerCount} ) 以上は指定できません。");
-			ITaskTrigger getBefore;
-			CheckHR(this.ITask.GetTrigger((short)index, out getBefore));
+			ITaskTrigger iTrigger;
+			CheckHR(this.ITask.GetTrigger((short)index, out iTrigger));
 			try
 			{
-				var getAfter = new TaskTrigger();
-				getBefore.GetTrigger(getAfter);
-				CheckHR(getBefore.SetTrigger(trigger));
-				return getAfter;
+				var previousTrigger = new TaskTrigger();
+				iTrigger.GetTrigger(previousTrigger);
+				CheckHR(iTrigger.SetTrigger(trigger));
+				return previousTrigger;
 			}
 			finally
 			{
-				if (getBefore != null)
-					ReleaseComObject(getBefore);
+				if (iTrigger != null)
+					ReleaseComObject(iTrigger);
 			}
 		}
 

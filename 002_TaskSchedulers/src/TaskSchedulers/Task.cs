@@ -338,7 +338,7 @@ namespace MusicExtractor.TaskSchedulers
 					return;
 				}
 				long longTime = (long)value.TotalMilliseconds;
-				if (longTime >= 0x00000000FFFFFFFF)
+				if (longTime >= uint.MaxValue)
 					throw new ArgumentOutOfRangeException(nameof(value), value, "4294967295 ミリ秒（およそ 49 日 17 時間 2 分 47 秒) 以上に設定することはできません。");
 				CheckHR(this.ITask.SetMaxRunTime((int)longTime));
 			}
@@ -426,7 +426,7 @@ namespace MusicExtractor.TaskSchedulers
 			short intResult = (short)maxCount;
 			IntPtr ptrResult;
 			HResult hr = this.ITask.GetRunTimes(beginTimeClass, endTimeClass, ref intResult, out ptrResult);
-			if ((int)hr != 0 && hr != HResult.False)
+			if (hr != HResult.OK && hr != HResult.False)
 			{
 				CheckHR(hr);
 				return new DateTime[] {};
@@ -509,8 +509,8 @@ namespace MusicExtractor.TaskSchedulers
 			set
 			{
 				short shortIdle = (short)value.IdleMinutes;
-				short shortDeade = (short)value.DeadlineMinutes;
-				CheckHR(this.ITask.SetIdleWait(shortIdle, shortDeade));
+				short shortDeadline = (short)value.DeadlineMinutes;
+				CheckHR(this.ITask.SetIdleWait(shortIdle, shortDeadline));
 			}
 		}
 
@@ -707,9 +707,9 @@ namespace MusicExtractor.TaskSchedulers
 			get
 			{
 				short count;
-				IntPtr readSize;
-				CheckHR(this.ITask.GetWorkItemData(out count, out readSize));
-				using (CoTaskMem memory = readSize)
+				IntPtr dataPointer;
+				CheckHR(this.ITask.GetWorkItemData(out count, out dataPointer));
+				using (CoTaskMem memory = dataPointer)
 				{
 					return memory.ReadBytes(count);
 				}

@@ -102,7 +102,7 @@ namespace MusicExtractor.TaskSchedulers
 			using (var iEnumObj = new ComInterfaceWrapper(iEnum))
 			{
 				HResult iHr;
-				while ((int)(iHr = iEnum.Next(1, out names, IntPtr.Zero)) == 0)
+				while ((iHr = iEnum.Next(1, out names, IntPtr.Zero)) == HResult.OK)
 				{
 					using (CoTaskMem taskMem = names)
 					{
@@ -153,7 +153,7 @@ namespace MusicExtractor.TaskSchedulers
 				throw new ArgumentNullException(nameof(taskName), "タスクアイテムの名前を null にすることはできません。");
 			ITask iTask;
 			HResult hr = this.ITaskScheduler.NewWorkItem(taskName, ref CTaskClsid, ref ITaskIid, out iTask);
-			if ((int)hr == 0)
+			if (hr == HResult.OK)
 			{
 				Task task = new Task(iTask);
 				task.Save();

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Security.Permissions;
 using System.ComponentModel.Design.Serialization;
 using System.Runtime.InteropServices;
+using MusicExtractor.TaskSchedulers.Interop;
 
 namespace MusicExtractor.TaskSchedulers
 {
@@ -81,7 +82,7 @@ namespace MusicExtractor.TaskSchedulers
         /// <summary>
         /// <see cref="MusicExtractor.TaskSchedulers.TriggerType"/> 型に依存する構造体等。
         /// </summary>
-        MusicExtractor.TaskSchedulers.Interop.TriggerTypeUnion union = new MusicExtractor.TaskSchedulers.Interop.TriggerTypeUnion();
+        TriggerTypeUnion union = new TriggerTypeUnion();
         /// <summary>
         /// 予約済み。
         /// </summary>
@@ -218,7 +219,7 @@ namespace MusicExtractor.TaskSchedulers
         /// </summary>
         public void SetAsOnce()
         {
-            this.triggerType = MusicExtractor.TaskSchedulers.TriggerType.Once;
+            this.triggerType = TriggerType.Once;
         }
 
         /// <summary>
@@ -226,7 +227,7 @@ namespace MusicExtractor.TaskSchedulers
         /// </summary>
         public void SetAsOnIdle()
         {
-            this.triggerType = MusicExtractor.TaskSchedulers.TriggerType.OnIdle;
+            this.triggerType = TriggerType.OnIdle;
         }
 
         /// <summary>
@@ -234,7 +235,7 @@ namespace MusicExtractor.TaskSchedulers
         /// </summary>
         public void SetAsAtSystemStart()
         {
-            this.triggerType = MusicExtractor.TaskSchedulers.TriggerType.AtSystemStart;
+            this.triggerType = TriggerType.AtSystemStart;
         }
 
         /// <summary>
@@ -242,7 +243,7 @@ namespace MusicExtractor.TaskSchedulers
         /// </summary>
         public void SetAsAtLogon()
         {
-            this.triggerType = MusicExtractor.TaskSchedulers.TriggerType.AtLogon;
+            this.triggerType = TriggerType.AtLogon;
         }
 
         /// <summary>
@@ -252,7 +253,7 @@ namespace MusicExtractor.TaskSchedulers
         public void SetAsDaily(DailyTrigger daily)
         {
             this.union.Daily = daily;
-            this.triggerType = MusicExtractor.TaskSchedulers.TriggerType.Daily;
+            this.triggerType = TriggerType.Daily;
         }
 
         /// <summary>
@@ -279,7 +280,7 @@ namespace MusicExtractor.TaskSchedulers
         public void SetAsWeekly(WeeklyTrigger weekly)
         {
             this.union.Weekly = weekly;
-            this.triggerType = MusicExtractor.TaskSchedulers.TriggerType.Weekly;
+            this.triggerType = TriggerType.Weekly;
         }
 
         /// <summary>
@@ -309,7 +310,7 @@ namespace MusicExtractor.TaskSchedulers
         public void SetAsMonthlyDate(MonthlyDateTrigger monthly)
         {
             this.union.MonthlyDate = monthly;
-            this.triggerType = MusicExtractor.TaskSchedulers.TriggerType.MonthlyDate;
+            this.triggerType = TriggerType.MonthlyDate;
         }
 
         /// <summary>
@@ -332,7 +333,7 @@ namespace MusicExtractor.TaskSchedulers
         public void SetAsMonthlyDayOfWeek(MonthlyDayOfWeekTrigger monthly)
         {
             this.union.MonthlyDayOfWeek = monthly;
-            this.triggerType = MusicExtractor.TaskSchedulers.TriggerType.MonthlyDayOfWeek;
+            this.triggerType = TriggerType.MonthlyDayOfWeek;
         }
 
         /// <summary>

@@ -235,12 +235,12 @@ namespace MusicExtractor.Unmanaged
             {
                 return 1;
             }
-            long num = this.LocalValue - value.LocalValue;
-            if (num > 0L)
+            long difference = this.LocalValue - value.LocalValue;
+            if (difference > 0L)
             {
                 return 1;
             }
-            if (num >= 0L)
+            if (difference >= 0L)
             {
                 return 0;
             }
@@ -264,7 +264,7 @@ namespace MusicExtractor.Unmanaged
         /// <returns>精度がミリ秒の DateTime 型。</returns>
         public DateTime ToDateTime()
         {
-            return new DateTime((int)this.Year, (int)this.Month, (int)this.Day, (int)this.Hour, (int)this.Minute, (int)this.Second, (int)this.Millisecond);
+            return new DateTime(this.Year, this.Month, this.Day, this.Hour, this.Minute, this.Second, this.Millisecond);
         }
 
         /// <summary>
@@ -338,7 +338,7 @@ namespace MusicExtractor.Unmanaged
         SystemTimeClass()
         {
         }
-        #region 
+        #region Constructors
         /// <summary>
         /// パラメータを指定して SystemTimeClass の新しいインスタンスを初期化します。
         /// </summary>
