@@ -26,15 +26,15 @@ namespace MusicExtractor
 
 		private const int k_fadeOutLengthTime = 6;
 
-		private PercentageEventHandler t;
+		private PercentageEventHandler m_percentageEvent;
 
 		private Form m_synchronizingObject = new Form();
 
 		private System.Timers.Timer m_percentageTimer = new System.Timers.Timer();
 
-		private TimeSpan m_deltaTime = default(TimeSpan);
+		private TimeSpan m_deltaTime;
 
-		private TimeSpan m_offsetTime = default(TimeSpan);
+		private TimeSpan m_offsetTime;
 
 		private double m_sampleTime;
 
@@ -51,12 +51,12 @@ namespace MusicExtractor
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				t = (PercentageEventHandler)Delegate.Combine(t, value);
+				m_percentageEvent = (PercentageEventHandler)Delegate.Combine(m_percentageEvent, value);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				t = (PercentageEventHandler)Delegate.Remove(t, value);
+				m_percentageEvent = (PercentageEventHandler)Delegate.Remove(m_percentageEvent, value);
 			}
 		}
 
@@ -79,10 +79,10 @@ namespace MusicExtractor
 				AddFilterByCodec(codec);
 			}
 			cUSoundGraph.DebugDisplayForFilterStructer(FilterGraph);
-			m_mediaControl = (FilterGraph as IMediaControl);
-			m_mediaEvent = (FilterGraph as IMediaEvent);
-			m_mediaSeeking = (FilterGraph as IMediaSeeking);
-			m_mediaFilter = (FilterGraph as IMediaFilter);
+			m_mediaControl = FilterGraph as IMediaControl;
+			m_mediaEvent = FilterGraph as IMediaEvent;
+			m_mediaSeeking = FilterGraph as IMediaSeeking;
+			m_mediaFilter = FilterGraph as IMediaFilter;
 			int hr = m_mediaFilter.SetSyncSource(null);
 			DsError.ThrowExceptionForHR(hr);
 		}
@@ -99,9 +99,9 @@ namespace MusicExtractor
 
 		protected void RaisePercentageEvent(int percentage)
 		{
-			if (t != null)
+			if (m_percentageEvent != null)
 			{
-				t(this, new PercentageEventArgs(percentage));
+				m_percentageEvent(this, new PercentageEventArgs(percentage));
 			}
 		}
 
@@ -116,8 +116,8 @@ namespace MusicExtractor
 				DsLong stop = new DsLong(stopNanoSec);
 				hr = m_mediaSeeking.SetPositions(start, AMSeekingSeekingFlags.AbsolutePositioning, stop, AMSeekingSeekingFlags.AbsolutePositioning);
 				DsError.ThrowExceptionForHR(hr);
-				m_deltaTime = TimeSpan.FromSeconds((double)(stopNanoSec - startNanoSec) / 10000000.0);
-				m_offsetTime = TimeSpan.FromSeconds((double)startNanoSec / 10000000.0);
+				m_deltaTime = TimeSpan.FromSeconds((stopNanoSec - startNanoSec) / 10000000.0);
+				m_offsetTime = TimeSpan.FromSeconds(startNanoSec / 10000000.0);
 			}
 		}
 
@@ -143,7 +143,7 @@ namespace MusicExtractor
 					EventCode evCode;
 					hr = m_mediaEvent.WaitForCompletion(100, out evCode);
 				}
-				while (hr == -2147467260);
+				while (hr == unchecked((int)0x80004004));
 				Stop();
 			}
 		}
@@ -165,19 +165,19 @@ namespace MusicExtractor
 			if (gainMediaParams != null)
 			{
 				data.vBool = normalizeOnOff;
-				gainMediaParams.SetParam(0, data);
+				gainMediaParams.SetParam(k_normalizeOnOff, data);
 				data.vFloat = normalizeGain;
-				gainMediaParams.SetParam(1, data);
+				gainMediaParams.SetParam(k_normalizeGain, data);
 				data.vBool = fadeInOnOff;
-				gainMediaParams.SetParam(2, data);
+				gainMediaParams.SetParam(k_fadeInOnOff, data);
 				data.vBool = fadeOutOnOff;
-				gainMediaParams.SetParam(3, data);
+				gainMediaParams.SetParam(k_fadeOutOnOff, data);
 				data.vInt = fadeInLengthTime;
-				gainMediaParams.SetParam(4, data);
+				gainMediaParams.SetParam(k_fadeInLengthTime, data);
 				data.vInt = fadeOutStartTime;
-				gainMediaParams.SetParam(5, data);
+				gainMediaParams.SetParam(k_fadeOutStartTime, data);
 				data.vInt = fadeOutLengthTime;
-				gainMediaParams.SetParam(6, data);
+				gainMediaParams.SetParam(k_fadeOutLengthTime, data);
 			}
 		}
 

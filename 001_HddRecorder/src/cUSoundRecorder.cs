@@ -20,7 +20,7 @@ namespace MusicExtractor
 			SoundLevelRecord = 5
 		}
 
-		private LevelUpdateEventHandler u;
+		private LevelUpdateEventHandler m_levelUpdate;
 
 		private Form m_synchronizingObject = new Form();
 
@@ -47,12 +47,12 @@ namespace MusicExtractor
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				u = (LevelUpdateEventHandler)Delegate.Combine(u, value);
+				m_levelUpdate = (LevelUpdateEventHandler)Delegate.Combine(m_levelUpdate, value);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				u = (LevelUpdateEventHandler)Delegate.Remove(u, value);
+				m_levelUpdate = (LevelUpdateEventHandler)Delegate.Remove(m_levelUpdate, value);
 			}
 		}
 
@@ -315,7 +315,7 @@ namespace MusicExtractor
 				ReplaceNullRenderFilter();
 			}
 			cUSoundGraph.DebugDisplayForFilterStructer(FilterGraph);
-			m_mediaControl = (FilterGraph as IMediaControl);
+			m_mediaControl = FilterGraph as IMediaControl;
 			if (m_mediaControl != null)
 			{
 				hr = m_mediaControl.Run();
@@ -332,7 +332,7 @@ namespace MusicExtractor
 			InsertGrabberFilter();
 			ReplaceNullRenderFilter();
 			cUSoundGraph.DebugDisplayForFilterStructer(FilterGraph);
-			m_mediaControl = (FilterGraph as IMediaControl);
+			m_mediaControl = FilterGraph as IMediaControl;
 			if (m_mediaControl != null)
 			{
 				hr = m_mediaControl.Run();
@@ -348,7 +348,7 @@ namespace MusicExtractor
 			SetQualityCaptureFilter(quality);
 			InsertGrabberFilter();
 			cUSoundGraph.DebugDisplayForFilterStructer(FilterGraph);
-			m_mediaControl = (FilterGraph as IMediaControl);
+			m_mediaControl = FilterGraph as IMediaControl;
 			if (m_mediaControl != null)
 			{
 				hr = m_mediaControl.Run();
@@ -369,17 +369,17 @@ namespace MusicExtractor
 				-128,
 				-128
 			};
-			if (u != null)
+			if (m_levelUpdate != null)
 			{
-				u(this, new LevelUpdateEventArgs(m_sampleTime, m_level));
+				m_levelUpdate(this, new LevelUpdateEventArgs(m_sampleTime, m_level));
 			}
 		}
 
 		private void m_levelUpdateTimer_Elapsed(object sender, ElapsedEventArgs e)
 		{
-			if (u != null)
+			if (m_levelUpdate != null)
 			{
-				u(this, new LevelUpdateEventArgs(m_sampleTime, m_level));
+				m_levelUpdate(this, new LevelUpdateEventArgs(m_sampleTime, m_level));
 			}
 		}
 
@@ -404,9 +404,9 @@ namespace MusicExtractor
 			{
 				byte[] buf = new byte[numBufferElements];
 				Marshal.Copy(pBuffer, buf, 0, numBufferElements);
-				for (int l = 0; l < base.WaveFormat.nChannels; l++)
+				for (int i = 0; i < base.WaveFormat.nChannels; i++)
 				{
-					peak[l] = Math.Abs(buf[l] - 128);
+					peak[i] = Math.Abs(buf[i] - 128);
 				}
 				for (int sampleIdx = 0; sampleIdx < numBufferElements; sampleIdx += base.WaveFormat.nChannels)
 				{
@@ -416,73 +416,73 @@ namespace MusicExtractor
 						peak[chanIdx] = Math.Max(peak[chanIdx], val);
 					}
 				}
-				for (int m = 0; m < base.WaveFormat.nChannels; m++)
+				for (int i = 0; i < base.WaveFormat.nChannels; i++)
 				{
-					if (peak[m] > 0)
+					if (peak[i] > 0)
 					{
-						peak[m] = (int)(20.0 * Math.Log10((double)peak[m] / 127.0));
+						peak[i] = (int)(20.0 * Math.Log10((double)peak[i] / sbyte.MaxValue));
 					}
 					else
 					{
-						peak[m] = (int)(20.0 * Math.Log10(0.0078740157480314959));
+						peak[i] = (int)(20.0 * Math.Log10(1.0 / sbyte.MaxValue));
 					}
 				}
 				break;
 			}
 			case 2:
 			{
-				short[] buf2 = new short[numBufferElements];
-				Marshal.Copy(pBuffer, buf2, 0, numBufferElements);
+				short[] buf = new short[numBufferElements];
+				Marshal.Copy(pBuffer, buf, 0, numBufferElements);
 				for (int i = 0; i < base.WaveFormat.nChannels; i++)
 				{
-					peak[i] = Math.Abs((int)buf2[i]);
+					peak[i] = Math.Abs((int)buf[i]);
 				}
-				for (int sampleIdx2 = 0; sampleIdx2 < numBufferElements; sampleIdx2 += base.WaveFormat.nChannels)
+				for (int sampleIdx = 0; sampleIdx < numBufferElements; sampleIdx += base.WaveFormat.nChannels)
 				{
-					for (int chanIdx2 = 0; chanIdx2 < base.WaveFormat.nChannels; chanIdx2++)
+					for (int chanIdx = 0; chanIdx < base.WaveFormat.nChannels; chanIdx++)
 					{
-						int val2 = Math.Abs((int)buf2[sampleIdx2 + chanIdx2]);
-						peak[chanIdx2] = Math.Max(peak[chanIdx2], val2);
+						int val = Math.Abs((int)buf[sampleIdx + chanIdx]);
+						peak[chanIdx] = Math.Max(peak[chanIdx], val);
 					}
 				}
-				for (int j = 0; j < base.WaveFormat.nChannels; j++)
+				for (int i = 0; i < base.WaveFormat.nChannels; i++)
 				{
-					if (peak[j] > 0)
+					if (peak[i] > 0)
 					{
-						peak[j] = (int)(20.0 * Math.Log10((double)peak[j] / 32767.0));
+						peak[i] = (int)(20.0 * Math.Log10((double)peak[i] / short.MaxValue));
 					}
 					else
 					{
-						peak[j] = (int)(20.0 * Math.Log10(3.0518509475997192E-05));
+						peak[i] = (int)(20.0 * Math.Log10(1.0 / short.MaxValue));
 					}
 				}
 				break;
 			}
 			case 4:
 			{
-				int[] buf3 = new int[numBufferElements];
-				Marshal.Copy(pBuffer, buf3, 0, numBufferElements);
-				for (int k = 0; k < base.WaveFormat.nChannels; k++)
+				int[] buf = new int[numBufferElements];
+				Marshal.Copy(pBuffer, buf, 0, numBufferElements);
+				for (int i = 0; i < base.WaveFormat.nChannels; i++)
 				{
-					peak[k] = (int)Math.Min(Math.Abs((long)buf3[k]), int.MaxValue);
+					peak[i] = (int)Math.Min(Math.Abs((long)buf[i]), int.MaxValue);
 				}
-				for (int sampleIdx3 = 0; sampleIdx3 < numBufferElements; sampleIdx3 += base.WaveFormat.nChannels)
+				for (int sampleIdx = 0; sampleIdx < numBufferElements; sampleIdx += base.WaveFormat.nChannels)
 				{
-					for (int chanIdx3 = 0; chanIdx3 < base.WaveFormat.nChannels; chanIdx3++)
+					for (int chanIdx = 0; chanIdx < base.WaveFormat.nChannels; chanIdx++)
 					{
-						int val3 = (int)Math.Min(Math.Abs((long)buf3[sampleIdx3 + chanIdx3]), int.MaxValue);
-						peak[chanIdx3] = Math.Max(peak[chanIdx3], val3);
+						int val = (int)Math.Min(Math.Abs((long)buf[sampleIdx + chanIdx]), int.MaxValue);
+						peak[chanIdx] = Math.Max(peak[chanIdx], val);
 					}
 				}
-				for (int n = 0; n < base.WaveFormat.nChannels; n++)
+				for (int i = 0; i < base.WaveFormat.nChannels; i++)
 				{
-					if (peak[n] > 0)
+					if (peak[i] > 0)
 					{
-						peak[n] = (int)(20.0 * Math.Log10((double)peak[n] / 2147483647.0));
+						peak[i] = (int)(20.0 * Math.Log10((double)peak[i] / int.MaxValue));
 					}
 					else
 					{
-						peak[n] = (int)(20.0 * Math.Log10(4.6566128752457969E-10));
+						peak[i] = (int)(20.0 * Math.Log10(1.0 / int.MaxValue));
 					}
 				}
 				break;
