@@ -648,11 +648,11 @@ namespace MusicExtractor
 			{
 				if (m_synchronizingObject.InvokeRequired)
 				{
-					m_synchronizingObject.Invoke(this.m_shutdown, new object[] { this, new DeteTimeEventArgs(GetWakeupTime()) });
+					m_synchronizingObject.Invoke(this.m_shutdown, new object[] { this, new DateTimeEventArgs(GetWakeupTime()) });
 				}
 				else
 				{
-					this.m_shutdown(this, new DeteTimeEventArgs(GetWakeupTime()));
+					this.m_shutdown(this, new DateTimeEventArgs(GetWakeupTime()));
 				}
 			}
 		}

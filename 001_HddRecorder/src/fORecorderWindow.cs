@@ -175,7 +175,7 @@ namespace MusicExtractor
 		/// <summary>
 		/// 予約録音が終わったあと、オプションのとおりにシステムを休ませる
 		/// </summary>
-		private void m_recorder_Shutdown(object sender, DeteTimeEventArgs e)
+		private void m_recorder_Shutdown(object sender, DateTimeEventArgs e)
 		{
 			cUEditorsProperty.Shutdown shutdownType = m_editors.EditorsProperty.ShutdownType;
 			if (shutdownType == cUEditorsProperty.Shutdown.None)

@@ -141,7 +141,7 @@ namespace MusicExtractor.Tests
 			m_recorder.UpdateTimerCoordinator();
 			int statuses = 0;
 			m_recorder.RecordStatus += (s, e) => statuses++;
-			DeteTimeEventArgs shutdown = null;
+			DateTimeEventArgs shutdown = null;
 			m_recorder.Shutdown += (s, e) => shutdown = e;
 
 			Pump(10, () => statuses >= 2 && shutdown != null);

@@ -2,11 +2,11 @@ using System;
 
 namespace MusicExtractor
 {
-	public class DeteTimeEventArgs : EventArgs
+	public class DateTimeEventArgs : EventArgs
 	{
 		private DateTime _date;
 
-		public DeteTimeEventArgs(DateTime date)
+		public DateTimeEventArgs(DateTime date)
 		{
 			_date = date;
 		}

@@ -8,7 +8,7 @@ namespace MusicExtractor
 
 	public delegate void TimeStampEventHandler(object sender, TimeStampEventArgs e);
 
-	public delegate void ShutdownEventHandler(object sender, DeteTimeEventArgs e);
+	public delegate void ShutdownEventHandler(object sender, DateTimeEventArgs e);
 
 	public delegate void StringEventHandler(object sender, StringEventArgs e);
 }
