@@ -90,41 +90,41 @@ namespace MusicExtractor
 						DateTime dayNow = DateTime.Now;
 						DateTime StartsDt = new DateTime(dayNow.Year, dayNow.Month, dayNow.Day) + item.StartTime - new TimeSpan(0, m_standbyMinutes, 0);
 
-						DaysOfWeek DoW = (DaysOfWeek)0;
+						DaysOfWeek DoW = DaysOfWeek.None;
 
 						if (item.IsSunday)
 						{
-							DoW = (DaysOfWeek)(short)(DoW | DaysOfWeek.Sunday);
+							DoW = DoW | DaysOfWeek.Sunday;
 						}
 
 						if (item.IsMonday)
 						{
-							DoW = (DaysOfWeek)(short)(DoW | DaysOfWeek.Monday);
+							DoW = DoW | DaysOfWeek.Monday;
 						}
 
 						if (item.IsTuesday)
 						{
-							DoW = (DaysOfWeek)(short)(DoW | DaysOfWeek.Tuesday);
+							DoW = DoW | DaysOfWeek.Tuesday;
 						}
 
 						if (item.IsWednesday)
 						{
-							DoW = (DaysOfWeek)(short)(DoW | DaysOfWeek.Wednesday);
+							DoW = DoW | DaysOfWeek.Wednesday;
 						}
 
 						if (item.IsThursday)
 						{
-							DoW = (DaysOfWeek)(short)(DoW | DaysOfWeek.Thursday);
+							DoW = DoW | DaysOfWeek.Thursday;
 						}
 
 						if (item.IsFriday)
 						{
-							DoW = (DaysOfWeek)(short)(DoW | DaysOfWeek.Friday);
+							DoW = DoW | DaysOfWeek.Friday;
 						}
 
 						if (item.IsSaturday)
 						{
-							DoW = (DaysOfWeek)(short)(DoW | DaysOfWeek.Saturday);
+							DoW = DoW | DaysOfWeek.Saturday;
 						}
 
 						TT.SetAsWeekly(DoW);
