@@ -304,25 +304,25 @@ namespace MusicExtractor {
         public void WriteAttribute() {
             SetReadonlyAttribute(false);
             string fullPath = cUPathUtility.GetAttributeFilePath(_filePath);
-            LInifileWriter iw1 = new LInifileWriter(fullPath);
-            iw1.AddParam(k_sectionVolumeData, "version", "300");
+            LInifileWriter iw = new LInifileWriter(fullPath);
+            iw.AddParam(k_sectionVolumeData, "version", "300");
             sbyte[] data = new sbyte[_peakData.Length];
             for (int i = 0; i < data.Length; i++) {
                 data[i] = (sbyte)_peakData[i];
             }
-            iw1.AddSBytes(k_sectionVolumeData, "volumearray", data);
-            iw1.AddParam(k_sectionVolumeData, "channels", _channels.ToString());
-            iw1.AddParam(k_sectionVolumeData, "bitspersample", _bitsPerSample.ToString());
-            iw1.AddParam(k_sectionVolumeData, "samplespersec", _samplesPerSec.ToString());
+            iw.AddSBytes(k_sectionVolumeData, "volumearray", data);
+            iw.AddParam(k_sectionVolumeData, "channels", _channels.ToString());
+            iw.AddParam(k_sectionVolumeData, "bitspersample", _bitsPerSample.ToString());
+            iw.AddParam(k_sectionVolumeData, "samplespersec", _samplesPerSec.ToString());
             if (_connectIndex != null) {
-                iw1.AddParam(k_sectionVolumeData, "connectcount", _connectIndex.Length.ToString());
+                iw.AddParam(k_sectionVolumeData, "connectcount", _connectIndex.Length.ToString());
                 for (int i = 0; i < _connectIndex.Length; i++) {
-                    iw1.AddParam(k_sectionVolumeData, "connectindex" + i.ToString(), _connectIndex[i].ToString());
+                    iw.AddParam(k_sectionVolumeData, "connectindex" + i.ToString(), _connectIndex[i].ToString());
                 }
             }
 
-            WriteListAttribute(iw1);
-            iw1.Write();
+            WriteListAttribute(iw);
+            iw.Write();
         }
 
         private void SetReadonlyAttribute(bool readOnly) {
@@ -391,25 +391,25 @@ namespace MusicExtractor {
 
         private void ReadAttribute() {
             string fullPath = cUPathUtility.GetAttributeFilePath(_filePath);
-            LInifileReader ir1 = new LInifileReader(fullPath);
-            ir1.Read();
-            sbyte[] data = ir1.GetSBytes(k_sectionVolumeData, "volumearray");
+            LInifileReader ir = new LInifileReader(fullPath);
+            ir.Read();
+            sbyte[] data = ir.GetSBytes(k_sectionVolumeData, "volumearray");
             _peakData = new int[data.Length];
             for (int i = 0; i < data.Length; i++) {
                 _peakData[i] = data[i];
             }
-            int.TryParse(ir1.GetParam(k_sectionVolumeData, "channels"), out _channels);
-            int.TryParse(ir1.GetParam(k_sectionVolumeData, "bitspersample"), out _bitsPerSample);
-            int.TryParse(ir1.GetParam(k_sectionVolumeData, "samplespersec"), out _samplesPerSec);
+            int.TryParse(ir.GetParam(k_sectionVolumeData, "channels"), out _channels);
+            int.TryParse(ir.GetParam(k_sectionVolumeData, "bitspersample"), out _bitsPerSample);
+            int.TryParse(ir.GetParam(k_sectionVolumeData, "samplespersec"), out _samplesPerSec);
             int count = 0;
-            if (int.TryParse(ir1.GetParam(k_sectionVolumeData, "connectcount"), out count)) {
+            if (int.TryParse(ir.GetParam(k_sectionVolumeData, "connectcount"), out count)) {
                 _connectIndex = new int[count];
                 for (int i = 0; i < count; i++) {
-                    _connectIndex[i] = int.Parse(ir1.GetParam(k_sectionVolumeData, "connectindex" + i.ToString()));
+                    _connectIndex[i] = int.Parse(ir.GetParam(k_sectionVolumeData, "connectindex" + i.ToString()));
                 }
             }
 
-            ReadListAttribute(ir1);
+            ReadListAttribute(ir);
         }
 
         public void ReadListFile(string listPath) {

@@ -10,11 +10,11 @@ namespace MusicExtractor
 		/// <summary>
 		/// 使用するか
 		/// </summary>
-		private bool _On = false;
+		private bool _on = false;
 		/// <summary>
 		/// 使用するか
 		/// </summary>
-		public bool IsOn { get { return _On; } set { _On = value; } }
+		public bool IsOn { get { return _on; } set { _on = value; } }
 
 		/// <summary>
 		/// FileName
