@@ -7,10 +7,10 @@ namespace MusicExtractor.Unmanaged.ComHelpers
 {
 	/// <summary>
 	/// COM コンポーネントや C++/CLI コンポーネントなどのラッパーを作るための抽象クラスです。
-	/// 派生クラスはこのクラスを MyBase.New で初期化し、基になるインスタンスを取得するためのプロパティで
+	/// 派生クラスはこのクラスを base(...) で初期化し、基になるインスタンスを取得するためのプロパティで
 	/// ComObject を返すように実装することが推奨されます。
 	/// このクラスは IDisposable を実装しています。
-	/// 派生クラスでオーバーライドする場合は、オーバーライドしたメソッドから MyBase.Dispose を呼び出して
+	/// 派生クラスでオーバーライドする場合は、オーバーライドしたメソッドから base.Dispose を呼び出して
 	/// ください。
 	/// </summary>
 	public class ComInterfaceWrapper : CriticalFinalizerObject, IDisposable
@@ -24,7 +24,7 @@ namespace MusicExtractor.Unmanaged.ComHelpers
 
 		/// <summary>
 		/// 指定された COM オブジェクトでこのインスタンスを初期化します。
-		/// 派生クラスは、このコンストラクタを MyBase.New で呼び出して初期化することが推奨されます。
+		/// 派生クラスは、このコンストラクタを base(...) で呼び出して初期化することが推奨されます。
 		/// このクラスは、このコンストラクタに渡された comObj のハンドルを確保します。
 		/// </summary>
 		/// <param name="comObj">対象の COM オブジェクト</param>
