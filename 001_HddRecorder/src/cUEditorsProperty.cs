@@ -128,6 +128,6 @@ namespace MusicExtractor
 		/// <summary>
 		/// Scheduleファイル名
 		/// </summary>
-		const string k_schaduleFile = "Schedule.ini";
+		const string k_scheduleFile = "Schedule.ini";
 	}
 }

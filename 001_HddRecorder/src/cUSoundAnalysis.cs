@@ -31,14 +31,14 @@ namespace MusicExtractor
 		#region オーバーライド
 
 		/// <summary>
-		/// Overrides cUSoundFile
+		/// Overrides cUSoundExtractor
 		/// </summary>
 		protected override void CacluratePercentage()
 		{
 			RaisePercentageEvent(m_percentage);
 		}
 		/// <summary>
-		/// Overrides cUSoundFile
+		/// Overrides cUSoundExtractor
 		/// </summary>
 		protected override int BufferCB(double sampleTime, IntPtr pBuffer, int bufferLen)
 		{
